@@ -1,0 +1,73 @@
+using System;
+using System.Collections;
+using DevLib;
+using UST100.Utilities;
+using UST100.FileIO;
+
+namespace UST100.DeviceInterface
+{
+    /// <summary>
+    /// Loads every device definition once at construction and keeps them keyed by device code;
+    /// callers get clones rather than the stored instances.
+    /// </summary>
+    public class DeviceFactory
+    {
+        readonly Hashtable supportedDevices = new Hashtable();
+        readonly Hashtable supportedDeviceFileNames = new Hashtable();
+        #region Constructors
+        public DeviceFactory()
+        {
+            detectSupportedDevicesFromBinaryFile();
+        }
+        #endregion
+
+        private void detectSupportedDevicesFromBinaryFile()
+        {
+            FileReader fileReader = new FileReader();
+            string[] supportedDeviceFileNames = fileReader.GetDeviceFileNames();
+            foreach (string deviceFileName in supportedDeviceFileNames)
+            {
+                Device d = null;
+                try
+                {
+                    // The first file that fails to deserialize ends the whole scan, so definitions
+                    // listed after it are not loaded.
+                    d = (Device)IOHelper.DeSerializeFromFile(deviceFileName);
+                    if (d != null)
+                    {
+                        AddSupportedDevice(deviceFileName, d);
+                    }
+
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine (ex.ToString());
+                    return;
+                }
+            }
+        }
+        
+        void AddSupportedDevice(string fileName, Device device)
+        {
+            // Hashtable.Add throws on a duplicate key, so two files sharing a device code stop
+            // loading at the second one.
+            supportedDevices.Add(device.Code, device);
+            supportedDeviceFileNames.Add(device.Code, fileName);
+        }
+
+        public Device GetCreatedDevice(int deviceCode)
+        {
+           // An unknown code returns null from the table, and calling Clone on it throws
+           // NullReferenceException.
+           return ((Device)supportedDevices[deviceCode]).Clone();
+        }
+
+        #region Accessors and Indexers
+        public Hashtable SupportedDevices
+        {
+            get { return supportedDevices; }
+        }
+
+        #endregion
+    }
+}

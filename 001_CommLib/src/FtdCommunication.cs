@@ -156,6 +156,17 @@ namespace CommLib
 			}
 			return incomingData;
 		}
+		/// <summary>
+		/// absent when the system lists no such port, else whether the adapter can be opened.
+		/// </summary>
+		public PortStatus IsPortAvailable(string portName)
+		{
+			if(Array.IndexOf(System.IO.Ports.SerialPort.GetPortNames(), portName) < 0)
+			{
+				return PortStatus.absent;
+			}
+			return IsDeviceAvailable ? PortStatus.available : PortStatus.unavailable;
+		}
 		public bool PortOpen 
 		{
 			get

@@ -15,7 +15,7 @@ namespace CommLib
 	/// </summary>
 	public class ModbusSerialBase: ModbusBase, IDisposable
 	{
-		private SerialCommunication sc;
+		private FtdCommunication sc;
 		private readonly CommunicationStatus commStatus = new CommunicationStatus();
 		public static string[] AvailablePorts
 		{
@@ -34,7 +34,7 @@ namespace CommLib
 			{
 				// sc is assigned before Open, so CloseProtocol and Dispose still have an object
 				// when Open throws.
-				sc = new SerialCommunication();
+				sc = new FtdCommunication();
 				sc.commSettings = scs;
 				sc.Open();
 			}

@@ -1,4 +1,5 @@
 using System;
+using CommLib;
 
 using UST100.Communication.Settings;
 using System.Threading;

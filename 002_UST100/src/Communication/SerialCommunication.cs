@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using UST100.Communication.Errors;
 using UST100.Communication.Settings;
+using CommLib.Errors;
 
 namespace UST100.Communication
 {

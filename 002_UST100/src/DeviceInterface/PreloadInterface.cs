@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using UST100.Communication;
 using UST100.Settings;
+using DevLib;
 
 namespace UST100.DeviceInterface
 {

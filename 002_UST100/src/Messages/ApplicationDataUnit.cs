@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UST100.Messages;
+using CommLib.Messages;
 
 namespace UST100.Messages
 {

@@ -1,4 +1,5 @@
 using UST100.Messages;
+using CommLib.Messages;
 
 namespace UST100.Messages
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
-using UST100.Protocol;
-using UST100.Protocol.Utilities;
+using CommLib.Messages;
 
 
 namespace UST100.Messages

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UST100.Messages;
+using CommLib.Messages;
 
 namespace UST100.Messages
 {

@@ -1,4 +1,5 @@
 using System.Text;
+using CommLib.Messages;
 
 namespace UST100.Messages
 {

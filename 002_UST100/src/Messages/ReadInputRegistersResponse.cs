@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using CommLib.Messages;
 
 namespace UST100.Messages
 {
@@ -31,7 +32,7 @@ namespace UST100.Messages
             if (this.messageLength < 6) { return false; }
             // A Modbus exception reply sets the high bit of the request's function code, e.g. 0x04
             // comes back as 0x84.
-            if (this.pdu.FunctionCode == request.Packet[0] + 0x80)
+            if (this.pdu.FunctionCode == request.Packet[1] + 0x80)
             {
                 // Only exception codes 1 to 8 are reported as errors; any other value falls
                 // through to the CRC check.

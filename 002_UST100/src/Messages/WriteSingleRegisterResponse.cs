@@ -1,3 +1,5 @@
+using CommLib.Messages;
+
 namespace UST100.Messages
 {
 	/// <summary>

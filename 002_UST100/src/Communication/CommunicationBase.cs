@@ -1,0 +1,9 @@
+namespace UST100.Communication
+{
+    /// <summary>
+    /// Root of the program's transports.
+    /// </summary>
+    public class CommunicationBase
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+
+namespace WindowsApplication1.DeviceInterface.UserFiles
+{
+    /// <summary>
+    /// Label that shows a whole number.
+    /// </summary>
+    public class NumericLabel : Label
+    {
+        private short value;
+
+        public short Value
+        {
+            get { return value; }
+            set { this.value = value; Text = value.ToString(); }
+        }
+    }
+}

@@ -1,0 +1,137 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using DevLib;
+using UST100.Communication;
+using UST100.DeviceInterface;
+using UST100.DeviceInterface.RegisterControls;
+using UST100.Settings;
+using Xunit;
+
+namespace UST100.Tests
+{
+    /// <summary>The program's windows, as the port picker opens them, against the transmitter stand-in.</summary>
+    public class ProgramTests : IClassFixture<Transmitter>
+    {
+        private readonly Transmitter transmitter;
+
+        public ProgramTests(Transmitter transmitter)
+        {
+            this.transmitter = transmitter;
+            ProgramProperties.CommPort = transmitter.Port;
+            ProgramProperties.DeviceDataFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device");
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+        }
+
+        private static Control Control(UST100Interface form, int address)
+        {
+            return (Control)((Hashtable)Field(form, "registerControlsWithAddressKey"))[(short)address];
+        }
+
+        /// <summary>Runs the window's message loop until the condition holds.</summary>
+        private static void WaitFor(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(watch.ElapsedMilliseconds < 10000, "timed out");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        private static UST100Interface OpenDeviceWindow(int code)
+        {
+            UST100Interface form = new UST100Interface(new DeviceFactory().GetCreatedDevice(code));
+            form.Show();
+            WaitFor(() => (bool)Field(form, "firstReadFinished"));
+            return form;
+        }
+
+        [Fact]
+        public void EveryShippedDefinitionLoads()
+        {
+            DeviceFactory factory = new DeviceFactory();
+            foreach (int code in new[] { 20, 19, 10 })
+                Assert.Equal(code, factory.GetCreatedDevice(code).Code);
+            Assert.Equal(3, factory.SupportedDevices.Count);
+        }
+
+        [Fact]
+        public void RegisterControlsAreBoundToTheirRegisters()
+        {
+            using (UST100Interface form = new UST100Interface(new DeviceFactory().GetCreatedDevice(20)))
+            {
+                Hashtable controls = (Hashtable)Field(form, "registerControlsWithAddressKey");
+                Assert.Equal(46, controls.Count);
+                foreach (DictionaryEntry entry in controls)
+                    Assert.Equal((short)entry.Key, ((RegisterProperties)((Control)entry.Value).Tag).ConnectedRegister.Address);
+                Assert.Equal(11, ((ComboBox)controls[(short)10]).Items.Count);
+            }
+        }
+
+        [Fact]
+        public void RegisterControlsScaleThroughMulCoefficient()
+        {
+            RegisterNumericUpDown numeric = new RegisterNumericUpDown();
+            numeric.Maximum = 100;
+            numeric.DecimalPoint = 3;
+            numeric.MulCoefficient = 0.001M;
+            numeric.VisibleValue = 4000;
+            Assert.Equal(4M, numeric.Value);
+            numeric.Value = 12.5M;
+            Assert.Equal(12500, numeric.ReSendValue);
+            RegisterLabel label = new RegisterLabel();
+            label.MulCoefficient = 0.005M;
+            label.DecimalPoint = 2;
+            label.VisibleValue = 2000;
+            Assert.Equal("10.00", label.Text);
+        }
+
+        [Fact]
+        public void PortScanFindsTheAdaptersPort()
+        {
+            string registry = Path.Combine(transmitter.Folder, "registry");
+            ProcessStartInfo info = new ProcessStartInfo("bash", Path.Combine(Transmitter.Stubs, "ftdi-registry.sh") + " " + Environment.GetEnvironmentVariable("FTDI_ADAPTERS"));
+            info.UseShellExecute = false;
+            info.EnvironmentVariables["MONO_REGISTRY_ROOT"] = registry;
+            Process.Start(info).WaitForExit();
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+            using (PreloadInterface picker = new PreloadInterface())
+            {
+                // The picker scans at once; scan again as setAvailablePorts does, once it is done.
+                WaitFor(() => !((System.ComponentModel.BackgroundWorker)Field(picker, "backgroundWorker1")).IsBusy);
+                picker.GetType().GetField("deviceSerialNumberTable", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(picker, new Hashtable());
+                Assert.Equal(new[] { transmitter.Port }, (string[])Call(picker, "readUsbTreeForFTDIDevices"));
+            }
+        }
+
+        [Fact]
+        public void OnePollPutsScaledValuesIntoThePreview()
+        {
+            using (UST100Interface form = OpenDeviceWindow(20))
+            {
+                Assert.Equal("12.000", Control(form, 2).Text);
+                Assert.Equal("mA", ((Label)Field(form, "previewInput1Unit")).Text);
+                Assert.Equal("25.0", Control(form, 3).Text);
+                Assert.Equal("°C", ((Label)Field(form, "previewInput2Unit")).Text);
+                Assert.Equal("6.000", Control(form, 7).Text);
+                Assert.Equal("V", ((Label)Field(form, "previewOutput2Unit")).Text);
+                Assert.Equal("10.00", Control(form, 8).Text);
+                form.Close();
+            }
+        }
+    }
+}

@@ -52,12 +52,22 @@ namespace UST100.Tests
             }
         }
 
-        private static UST100Interface OpenDeviceWindow(int code)
+        /// <summary>Opens the device window, reads the configuration as a user does, and closes the window after the job.</summary>
+        private static void WithDeviceWindow(Action<UST100Interface> job)
         {
-            UST100Interface form = new UST100Interface(new DeviceFactory().GetCreatedDevice(code));
-            form.Show();
-            WaitFor(() => (bool)Field(form, "firstReadFinished"));
-            return form;
+            UST100Interface form = new UST100Interface(new DeviceFactory().GetCreatedDevice(20));
+            try
+            {
+                form.Show();
+                ((Button)Field(form, "readConfigurationButton")).PerformClick();
+                WaitFor(() => !(bool)Field(form, "configurationWillBeRead"));
+                job(form);
+            }
+            finally
+            {
+                form.Close();
+                form.Dispose();
+            }
         }
 
         [Fact]
@@ -121,7 +131,7 @@ namespace UST100.Tests
         [Fact]
         public void OnePollPutsScaledValuesIntoThePreview()
         {
-            using (UST100Interface form = OpenDeviceWindow(20))
+            WithDeviceWindow(form =>
             {
                 Assert.Equal("12.000", Control(form, 2).Text);
                 Assert.Equal("mA", ((Label)Field(form, "previewInput1Unit")).Text);
@@ -130,8 +140,72 @@ namespace UST100.Tests
                 Assert.Equal("6.000", Control(form, 7).Text);
                 Assert.Equal("V", ((Label)Field(form, "previewOutput2Unit")).Text);
                 Assert.Equal("10.00", Control(form, 8).Text);
-                form.Close();
+            });
+        }
+    
+        [Fact]
+        public void WrittenConfigurationReachesTheTransmitter()
+        {
+            WithDeviceWindow(form =>
+            {
+                ((RegisterNumericUpDown)Control(form, 14)).Value = 1.5M;
+                ((ComboBox)Control(form, 33)).SelectedIndex = 1;
+                ((Button)Field(form, "writeConfigurationButton")).PerformClick();
+                WaitFor(() => ((ICollection)Field(form, "oncelikliYazmaPaketKuyrugu")).Count == 0);
+            });
+            ModbusRTU rtu = new ModbusRTU();
+            rtu.OpenProtocol();
+            try
+            {
+                // Offset 1.5 goes out as 15; unit V (1) with its default range 0..10 V (x0.0005).
+                Assert.Equal(new short[] { 15 }, rtu.ReadMultipleHoldingRegisters(1, 14, 1));
+                Assert.Equal(new short[] { 1, 0, 20000 }, rtu.ReadMultipleHoldingRegisters(1, 33, 3));
             }
+            finally
+            {
+                rtu.CloseProtocol();
+            }
+        }
+
+        /// <summary>Answers the next file dialog with this file name.</summary>
+        private static void AnswerFileDialog(string fileName)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form dialog in Application.OpenForms)
+                {
+                    if (!(dialog.AcceptButton is Button))
+                        continue;
+                    timer.Dispose();
+                    foreach (Control control in dialog.Controls)
+                        if (control is ComboBox && !control.Text.Contains("(*."))
+                            control.Text = fileName;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                    return;
+                }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void ConfigurationFileRestoresTheControls()
+        {
+            string file = Path.Combine(transmitter.Folder, "ust100.cfg");
+            WithDeviceWindow(form =>
+            {
+                ((ComboBox)Control(form, 10)).SelectedIndex = 1;
+                ((RegisterNumericUpDown)Control(form, 12)).Value = 40M;
+                AnswerFileDialog(file);
+                Call(form, "konfigürasyonuDosyayaYazToolStripMenuItem_Click", null, EventArgs.Empty);
+                ((ComboBox)Control(form, 10)).SelectedIndex = 0;
+                ((RegisterNumericUpDown)Control(form, 12)).Value = 20M;
+                AnswerFileDialog(file);
+                Call(form, "dosyadaKonfigürasyonuOkuToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(1, ((ComboBox)Control(form, 10)).SelectedIndex);
+                Assert.Equal(40M, ((RegisterNumericUpDown)Control(form, 12)).Value);
+            });
         }
     }
 }

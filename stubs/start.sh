@@ -3,7 +3,8 @@
 # builds if needed, writes the FTDI driver's registry keys from stubs/adapters.txt, starts the
 # transmitter stand-in (model code and register file as arguments) and runs the program in a
 # private mount namespace whose /dev holds only what Mono needs plus the adapter's port
-# /dev/ttyUSBCOM3 (the port picker takes every listed port name apart at "COM").
+# /dev/ttyUSBCOM3 (the port picker takes every listed port name apart at "COM"). Printing
+# needs a CUPS printer: when there is none, it starts cupsd and adds a PDF printer (cups-pdf).
 # Usage: stubs/start.sh [model code, default 20] [register file, default stubs/registers.txt]
 set -euo pipefail
 top=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
@@ -12,11 +13,16 @@ registers=$(realpath "${2:-$top/stubs/registers.txt}")
 bin=$top/002_UST100/bin/Debug/net48
 dev=/tmp/ust100-dev
 
-[ -f "$bin/UST100.exe" ] || dotnet build "$top/002_UST100/UST100.csproj"
+dotnet build -nologo -v q "$top/002_UST100/UST100.csproj" >/dev/null
 make -s -C "$top/stubs/native"
 cp "$top/stubs/UST100.exe.config" "$top/stubs/native/libkernel32.so" "$top/stubs/native/libFTD2XX.so" "$bin/"
 export FTDI_ADAPTERS=$top/stubs/adapters.txt
 bash "$top/stubs/ftdi-registry.sh" "$FTDI_ADAPTERS"
+# Mono prints (and previews) through CUPS: without a printer, a PDF printer (cups-pdf).
+if ! lpstat -d >/dev/null 2>&1; then
+    pgrep -x cupsd >/dev/null || cupsd
+    lpadmin -p PDF -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null && lpadmin -d PDF
+fi
 
 # The namespace's /dev is this folder, so the transmitter's link shows up there and goes away
 # when the transmitter stops.

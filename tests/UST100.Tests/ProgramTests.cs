@@ -167,8 +167,8 @@ namespace UST100.Tests
             }
         }
 
-        /// <summary>Answers the next file dialog with this file name.</summary>
-        private static void AnswerFileDialog(string fileName)
+        /// <summary>Accepts the next dialog, a file dialog with this file name.</summary>
+        private static void AnswerDialog(string fileName)
         {
             Timer timer = new Timer();
             timer.Interval = 200;
@@ -180,7 +180,7 @@ namespace UST100.Tests
                         continue;
                     timer.Dispose();
                     foreach (Control control in dialog.Controls)
-                        if (control is ComboBox && !control.Text.Contains("(*."))
+                        if (fileName != null && control is ComboBox && !control.Text.Contains("(*."))
                             control.Text = fileName;
                     ((Button)dialog.AcceptButton).PerformClick();
                     return;
@@ -197,15 +197,104 @@ namespace UST100.Tests
             {
                 ((ComboBox)Control(form, 10)).SelectedIndex = 1;
                 ((RegisterNumericUpDown)Control(form, 12)).Value = 40M;
-                AnswerFileDialog(file);
+                AnswerDialog(file);
                 Call(form, "konfigürasyonuDosyayaYazToolStripMenuItem_Click", null, EventArgs.Empty);
                 ((ComboBox)Control(form, 10)).SelectedIndex = 0;
                 ((RegisterNumericUpDown)Control(form, 12)).Value = 20M;
-                AnswerFileDialog(file);
+                AnswerDialog(file);
                 Call(form, "dosyadaKonfigürasyonuOkuToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(1, ((ComboBox)Control(form, 10)).SelectedIndex);
                 Assert.Equal(40M, ((RegisterNumericUpDown)Control(form, 12)).Value);
             });
+        }
+    
+        [Fact]
+        public void EditingTheInputTypeAndScaleChangesRangesAndUnits()
+        {
+            WithDeviceWindow(form =>
+            {
+                RegisterNumericUpDown low = (RegisterNumericUpDown)Control(form, 11), high = (RegisterNumericUpDown)Control(form, 12);
+                ((ComboBox)Control(form, 10)).SelectedIndex = 3;
+                Assert.Equal(new[] { -210M, 1200M, 0M, 100M }, new[] { low.Minimum, low.Maximum, low.Value, high.Value });
+                Assert.Equal("°C", ((Label)Field(form, "input1TULabel2")).Text);
+                ((ComboBox)Control(form, 15)).SelectedIndex = 1;
+                Assert.Equal(new[] { 32M, 212M }, new[] { low.Value, high.Value });
+                Assert.Equal("°F", ((Label)Field(form, "input1TULabel2")).Text);
+            });
+        }
+
+        [Fact]
+        public void OutputCalibrationSelectsWritesAndSavesItsRegister()
+        {
+            WithDeviceWindow(form =>
+            {
+                AnswerDialog(null);
+                Call(form, "UST100Interface_KeyDown", form, new KeyEventArgs(Keys.O | Keys.Control | Keys.Alt));
+                TabControl tabs = (TabControl)Field(form, "extendedTabControl1");
+                tabs.SelectedIndex = 5;
+                ((Button)Field(form, "out1LowButton")).PerformClick();
+                ((NumericUpDown)Field(form, "outputCalibrationNumericUpDown")).Value = 123;
+                ((Button)Field(form, "saveCalibrationButton")).PerformClick();
+                WaitFor(() => Control(form, 48).Text == "123");
+            });
+            ModbusRTU rtu = new ModbusRTU();
+            rtu.OpenProtocol();
+            try
+            {
+                Assert.Equal(new short[] { 48, 123 }, rtu.ReadMultipleHoldingRegisters(1, 0, 2));
+            }
+            finally
+            {
+                rtu.CloseProtocol();
+            }
+        }
+
+        [Fact]
+        public void PrintedPageListsTheRegisters()
+        {
+            WithDeviceWindow(form =>
+            {
+                using (System.Drawing.Bitmap page = new System.Drawing.Bitmap(850, 1100))
+                using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(page))
+                {
+                    graphics.Clear(System.Drawing.Color.White);
+                    System.Drawing.Rectangle bounds = new System.Drawing.Rectangle(0, 0, 850, 1100);
+                    Call(form, "pDoc_PrintPage", null, new System.Drawing.Printing.PrintPageEventArgs(graphics, bounds, bounds, null));
+                    // The first register row (y 160) holds a name, a value and a description.
+                    foreach (int x in new[] { 80, 180, 280 })
+                    {
+                        bool inked = false;
+                        for (int dx = 0; dx < 60; dx++)
+                            for (int y = 160; y < 175; y++)
+                                inked |= page.GetPixel(x + dx, y).R < 128;
+                        Assert.True(inked);
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void CoNi01WindowListsTheRegisterValues()
+        {
+            using (HmtInterface window = new HmtInterface(new DeviceFactory().GetCreatedDevice(10)))
+            {
+                window.Show();
+                Application.DoEvents();
+                ListView list = (ListView)Field(window, "registerListView");
+                Assert.Equal("IN1_VAL", list.Items[2].Text);
+                Assert.Equal("12000", list.Items[2].SubItems[1].Text);
+                window.Close();
+            }
+        }
+
+        [Fact]
+        public void AboutBoxNamesTheProductAndVersion()
+        {
+            using (AboutBox box = new AboutBox())
+            {
+                Assert.Equal("CoNi 01", ((Label)Field(box, "productNameLabel")).Text);
+                Assert.Equal("Version 1.0.0", ((Label)Field(box, "versionLabel")).Text);
+            }
         }
     }
 }

@@ -34,19 +34,7 @@ namespace UST100.DeviceInterface
             Text = "CoNi 01" + (String.IsNullOrEmpty(device.Name) ? "" : " - " + device.Name);
 
             orderedRegisters = new List<Register>(device.Registers);
-            // A stable sort, so registers sharing an address keep their order from the file.
-            for (int i = 1; i < orderedRegisters.Count; i++)
-            {
-                Register register = orderedRegisters[i];
-                int j = i - 1;
-                while (j >= 0 && orderedRegisters[j].Address > register.Address)
-                {
-                    orderedRegisters[j + 1] = orderedRegisters[j];
-                    j--;
-                }
-                orderedRegisters[j + 1] = register;
-            }
-
+            orderedRegisters.Sort(delegate (Register x, Register y) { return x.Address.CompareTo(y.Address); });
             // Values stay empty until the read in Load succeeds.
             foreach (Register register in orderedRegisters)
             {

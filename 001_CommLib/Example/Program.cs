@@ -27,8 +27,8 @@ namespace CommLibExample
 				Console.WriteLine("Holding registers 0-9: " + string.Join(" ", registers));
 				rtu.WriteSingleRegister(1, 13, 1234);
 				Console.WriteLine("Register 13 after writing 1234: " + rtu.ReadMultipleHoldingRegisters(1, 13, 1)[0]);
-				bool[] coils = rtu.ReadCoils(1, 160, 16);
-				Console.Write("Coils 160-175 (register 10): ");
+				bool[] coils = rtu.ReadCoils(1, 19 * 16, 16);
+				Console.Write("Coils 304-319 (bits of register 19): ");
 				for (int i = 0; i < 16; i++)
 				{
 					Console.Write(coils[i] ? "1" : "0");

@@ -18,7 +18,6 @@
 #define ERROR_GEN_FAILURE 31
 #define ERROR_INVALID_PARAMETER 87
 #define INVALID_HANDLE_VALUE ((void *)(intptr_t)-1)
-#define MAXDWORD 0xFFFFFFFFu
 #define MAX_FD 4096
 
 typedef struct {
@@ -115,17 +114,12 @@ int ReadFile(void *h, unsigned char *buf, uint32_t n, uint32_t *nRead, void *ove
     if (fd < 0) return 0;
     to = &ports[fd].to;
     total = to->ReadTotalTimeoutConstant + (long long)to->ReadTotalTimeoutMultiplier * n;
-    if (total == 0 && to->ReadIntervalTimeout != MAXDWORD)
-        total = -1; /* no total timeout: wait for all n bytes (MAXDWORD interval: return at once) */
     deadline = now_ms() + total;
     while (got < n) {
         struct pollfd p = {fd, POLLIN, 0};
-        long long wait = total < 0 ? -1 : deadline - now_ms();
+        long long wait = deadline - now_ms();
         int r;
-        if (total >= 0 && wait < 0) wait = 0;
-        if (got > 0 && to->ReadIntervalTimeout && to->ReadIntervalTimeout != MAXDWORD &&
-            (wait < 0 || wait > to->ReadIntervalTimeout))
-            wait = to->ReadIntervalTimeout;
+        if (wait < 0) wait = 0;
         r = poll(&p, 1, (int)wait);
         if (r < 0) {
             if (errno == EINTR) continue;
@@ -212,7 +206,6 @@ int SetCommBreak(void *h)
     return 1;
 }
 
-int ClearCommBreak(void *h) { return fd_of(h) >= 0; }
 
 int GetCommState(void *h, DCB *dcb)
 {

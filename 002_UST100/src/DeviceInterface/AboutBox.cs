@@ -110,40 +110,16 @@ namespace UST100.DeviceInterface
         }
 
         /// <summary>
-        /// The product attribute of this assembly (set from the project's Product), or
-        /// Application.ProductName when it has none.
+        /// Product and version of this assembly, as the project file sets them.
         /// </summary>
         private static string AssemblyProduct
         {
-            get
-            {
-                object[] attributes = typeof(AboutBox).Assembly.GetCustomAttributes(typeof(AssemblyProductAttribute), false);
-                if (attributes.Length > 0 && ((AssemblyProductAttribute)attributes[0]).Product.Length > 0)
-                    return ((AssemblyProductAttribute)attributes[0]).Product;
-                return Application.ProductName;
-            }
+            get { return ((AssemblyProductAttribute)Attribute.GetCustomAttribute(typeof(AboutBox).Assembly, typeof(AssemblyProductAttribute))).Product; }
         }
 
-        /// <summary>
-        /// The informational version of this assembly without a "+commit" suffix the build may
-        /// append, or the assembly version when there is none.
-        /// </summary>
         private static string AssemblyVersion
         {
-            get
-            {
-                object[] attributes = typeof(AboutBox).Assembly.GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), false);
-                if (attributes.Length > 0)
-                {
-                    string version = ((AssemblyInformationalVersionAttribute)attributes[0]).InformationalVersion;
-                    int plus = version.IndexOf('+');
-                    if (plus >= 0)
-                        version = version.Substring(0, plus);
-                    if (version.Length > 0)
-                        return version;
-                }
-                return typeof(AboutBox).Assembly.GetName().Version.ToString();
-            }
+            get { return ((AssemblyInformationalVersionAttribute)Attribute.GetCustomAttribute(typeof(AboutBox).Assembly, typeof(AssemblyInformationalVersionAttribute))).InformationalVersion; }
         }
     }
 }

@@ -236,6 +236,9 @@ namespace UST100.Tests
                 ((NumericUpDown)Field(form, "outputCalibrationNumericUpDown")).Value = 123;
                 ((Button)Field(form, "saveCalibrationButton")).PerformClick();
                 WaitFor(() => Control(form, 48).Text == "123");
+                // The poll that read 123 back may have sent register 1 before the new value; the next one sends it.
+                Stopwatch watch = Stopwatch.StartNew();
+                WaitFor(() => watch.ElapsedMilliseconds >= 500);
             });
             ModbusRTU rtu = new ModbusRTU();
             rtu.OpenProtocol();

@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using DevLib;
 using UST100.Communication;
@@ -48,26 +51,80 @@ namespace UST100.Tests
             {
                 Assert.True(watch.ElapsedMilliseconds < 10000, "timed out");
                 Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
+                Thread.Sleep(20);
             }
         }
 
-        /// <summary>Opens the device window, reads the configuration as a user does, and closes the window after the job.</summary>
+        /// <summary>
+        /// Runs a test's windows on the one thread that runs them all. xunit runs each test on a pool
+        /// thread of its own, and Mono's X11 driver crashes now and then when several threads use windows.
+        /// </summary>
+        private static void OnUiThread(Action body)
+        {
+            Exception failure = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                uiJobs.Add(() =>
+                {
+                    try { body(); }
+                    catch (Exception e) { failure = e; }
+                    finally { done.Set(); }
+                });
+                done.Wait();
+            }
+            if (failure != null)
+                ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+
+        private static readonly BlockingCollection<Action> uiJobs = StartUiThread();
+
+        private static BlockingCollection<Action> StartUiThread()
+        {
+            BlockingCollection<Action> jobs = new BlockingCollection<Action>();
+            Thread thread = new Thread(() =>
+            {
+                foreach (Action job in jobs.GetConsumingEnumerable())
+                    job();
+            });
+            thread.IsBackground = true;
+            thread.Start();
+            return jobs;
+        }
+
+        private static bool WaitScreenOpen()
+        {
+            lock (Application.OpenForms)
+            {
+                foreach (Form open in Application.OpenForms)
+                    if (open is WaitScreen)
+                        return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Opens the device window, reads the configuration as a user does, and closes the window after
+        /// the job, once the wait screen has closed.
+        /// </summary>
         private static void WithDeviceWindow(Action<UST100Interface> job)
         {
-            UST100Interface form = new UST100Interface(new DeviceFactory().GetCreatedDevice(20));
-            try
+            OnUiThread(() =>
             {
-                form.Show();
-                ((Button)Field(form, "readConfigurationButton")).PerformClick();
-                WaitFor(() => !(bool)Field(form, "configurationWillBeRead"));
-                job(form);
-            }
-            finally
-            {
-                form.Close();
-                form.Dispose();
-            }
+                UST100Interface form = new UST100Interface(new DeviceFactory().GetCreatedDevice(20));
+                try
+                {
+                    form.Show();
+                    ((Button)Field(form, "readConfigurationButton")).PerformClick();
+                    WaitFor(() => !(bool)Field(form, "configurationWillBeRead") && WaitScreenOpen());
+                    job(form);
+                }
+                finally
+                {
+                    WaitFor(() => !WaitScreenOpen());
+                    form.Close();
+                    form.Dispose();
+                }
+            });
         }
 
         [Fact]
@@ -82,14 +139,17 @@ namespace UST100.Tests
         [Fact]
         public void RegisterControlsAreBoundToTheirRegisters()
         {
-            using (UST100Interface form = new UST100Interface(new DeviceFactory().GetCreatedDevice(20)))
+            OnUiThread(() =>
             {
-                Hashtable controls = (Hashtable)Field(form, "registerControlsWithAddressKey");
-                Assert.Equal(46, controls.Count);
-                foreach (DictionaryEntry entry in controls)
-                    Assert.Equal((short)entry.Key, ((RegisterProperties)((Control)entry.Value).Tag).ConnectedRegister.Address);
-                Assert.Equal(11, ((ComboBox)controls[(short)10]).Items.Count);
-            }
+                using (UST100Interface form = new UST100Interface(new DeviceFactory().GetCreatedDevice(20)))
+                {
+                    Hashtable controls = (Hashtable)Field(form, "registerControlsWithAddressKey");
+                    Assert.Equal(46, controls.Count);
+                    foreach (DictionaryEntry entry in controls)
+                        Assert.Equal((short)entry.Key, ((RegisterProperties)((Control)entry.Value).Tag).ConnectedRegister.Address);
+                    Assert.Equal(11, ((ComboBox)controls[(short)10]).Items.Count);
+                }
+            });
         }
 
         [Fact]
@@ -119,13 +179,16 @@ namespace UST100.Tests
             info.EnvironmentVariables["MONO_REGISTRY_ROOT"] = registry;
             Process.Start(info).WaitForExit();
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
-            using (PreloadInterface picker = new PreloadInterface())
+            OnUiThread(() =>
             {
-                // The picker scans at once; scan again as setAvailablePorts does, once it is done.
-                WaitFor(() => !((System.ComponentModel.BackgroundWorker)Field(picker, "backgroundWorker1")).IsBusy);
-                picker.GetType().GetField("deviceSerialNumberTable", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(picker, new Hashtable());
-                Assert.Equal(new[] { transmitter.Port }, (string[])Call(picker, "readUsbTreeForFTDIDevices"));
-            }
+                using (PreloadInterface picker = new PreloadInterface())
+                {
+                    // The picker scans at once; scan again as setAvailablePorts does, once it is done.
+                    WaitFor(() => !((System.ComponentModel.BackgroundWorker)Field(picker, "backgroundWorker1")).IsBusy);
+                    picker.GetType().GetField("deviceSerialNumberTable", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(picker, new Hashtable());
+                    Assert.Equal(new[] { transmitter.Port }, (string[])Call(picker, "readUsbTreeForFTDIDevices"));
+                }
+            });
         }
 
         [Fact]
@@ -150,8 +213,9 @@ namespace UST100.Tests
             {
                 ((RegisterNumericUpDown)Control(form, 14)).Value = 1.5M;
                 ((ComboBox)Control(form, 33)).SelectedIndex = 1;
+                WaitFor(() => !WaitScreenOpen());
                 ((Button)Field(form, "writeConfigurationButton")).PerformClick();
-                WaitFor(() => ((ICollection)Field(form, "oncelikliYazmaPaketKuyrugu")).Count == 0);
+                WaitFor(() => ((ICollection)Field(form, "oncelikliYazmaPaketKuyrugu")).Count == 0 && WaitScreenOpen());
             });
             ModbusRTU rtu = new ModbusRTU();
             rtu.OpenProtocol();
@@ -170,7 +234,7 @@ namespace UST100.Tests
         /// <summary>Accepts the next dialog, a file dialog with this file name.</summary>
         private static void AnswerDialog(string fileName)
         {
-            Timer timer = new Timer();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 200;
             timer.Tick += delegate
             {
@@ -279,25 +343,31 @@ namespace UST100.Tests
         [Fact]
         public void CoNi01WindowListsTheRegisterValues()
         {
-            using (HmtInterface window = new HmtInterface(new DeviceFactory().GetCreatedDevice(10)))
+            OnUiThread(() =>
             {
-                window.Show();
-                Application.DoEvents();
-                ListView list = (ListView)Field(window, "registerListView");
-                Assert.Equal("IN1_VAL", list.Items[2].Text);
-                Assert.Equal("12000", list.Items[2].SubItems[1].Text);
-                window.Close();
-            }
+                using (HmtInterface window = new HmtInterface(new DeviceFactory().GetCreatedDevice(10)))
+                {
+                    window.Show();
+                    Application.DoEvents();
+                    ListView list = (ListView)Field(window, "registerListView");
+                    Assert.Equal("IN1_VAL", list.Items[2].Text);
+                    Assert.Equal("12000", list.Items[2].SubItems[1].Text);
+                    window.Close();
+                }
+            });
         }
 
         [Fact]
         public void AboutBoxNamesTheProductAndVersion()
         {
-            using (AboutBox box = new AboutBox())
+            OnUiThread(() =>
             {
-                Assert.Equal("CoNi 01", ((Label)Field(box, "productNameLabel")).Text);
-                Assert.Equal("Version 1.0.0", ((Label)Field(box, "versionLabel")).Text);
-            }
+                using (AboutBox box = new AboutBox())
+                {
+                    Assert.Equal("CoNi 01", ((Label)Field(box, "productNameLabel")).Text);
+                    Assert.Equal("Version 1.0.0", ((Label)Field(box, "versionLabel")).Text);
+                }
+            });
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace UST100.DeviceInterface
@@ -79,37 +78,51 @@ namespace UST100.DeviceInterface
         }
 
         /// <summary>
-        /// Shows the window, keeps it on screen for about 2 s and closes it before returning.
+        /// Shows the window on the thread of the program's first open form (the port picker) and closes
+        /// it there after about 2 s.
         /// </summary>
         /// <remarks>
         /// UST100Interface.OpenWaitScreen creates this form on a short-lived worker thread, calls
         /// Show(), sleeps 2 s and lets the thread end; that thread never pumps messages. On Windows
-        /// the window is destroyed together with its thread. Under Mono it is not: the window is
-        /// mapped but never painted (an empty black box, because its paint messages wait in the
-        /// worker thread's queue) and it stays on screen after the thread has ended. A
-        /// System.Windows.Forms.Timer cannot close it either, since its ticks also arrive through
-        /// that unpumped queue, and Mono's Application.MessageLoop reports false even on the UI
-        /// thread, so it cannot tell the two cases apart.
-        /// So this method hides Form.Show (the caller's variable is typed WaitScreen) and pumps the
-        /// calling thread's own messages with Application.DoEvents for the display time, which
-        /// paints the window, then closes it on the same thread that created it. The caller's
-        /// Sleep(2000) that follows only delays the end of its worker thread. Only windows owned by
-        /// the calling thread are pumped, so the UI thread is not touched.
+        /// the window is destroyed together with its thread. Under Mono it is not: it stays on screen
+        /// unpainted, and a window that its own thread pumps meanwhile makes Mono's X11 driver and
+        /// libgdiplus work from two threads at once, which crashes them now and then. So this method
+        /// hides Form.Show (the caller's variable is typed WaitScreen) and hands the window to the
+        /// UI thread, whose timer closes it. The caller's Sleep(2000) that follows only delays the end
+        /// of its worker thread.
         /// </remarks>
         public new void Show()
         {
+            // Mono adds and removes open forms under a lock on the collection.
+            Form uiForm = null;
+            lock (Application.OpenForms)
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (!(form is WaitScreen))
+                    {
+                        uiForm = form;
+                        break;
+                    }
+                }
+            }
+            if (uiForm == null || !uiForm.InvokeRequired)
+                ShowForDisplayTime();
+            else
+                uiForm.BeginInvoke(new MethodInvoker(ShowForDisplayTime));
+        }
+
+        private void ShowForDisplayTime()
+        {
             base.Show();
-            int start = Environment.TickCount;
-            while (!IsDisposed && unchecked(Environment.TickCount - start) < displayTime)
+            Timer timer = new Timer();
+            timer.Interval = displayTime;
+            timer.Tick += delegate
             {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            if (!IsDisposed)
-            {
+                timer.Dispose();
                 Close();
-            }
-            Application.DoEvents();
+            };
+            timer.Start();
         }
     }
 }

@@ -42,4 +42,4 @@ unshare -m --propagation private bash -c '
     ln -s pts/ptmx "$dev/ptmx"
     ln -s /proc/self/fd "$dev/fd"
     mount --rbind "$dev" /dev
-    cd "$bin" && MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled mono UST100.exe' _ "$dev" "$bin"
+    cd "$bin" && MONO_IOMAP=all mono UST100.exe' _ "$dev" "$bin"

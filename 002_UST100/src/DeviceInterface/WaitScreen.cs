@@ -106,10 +106,7 @@ namespace UST100.DeviceInterface
                     }
                 }
             }
-            if (uiForm == null || !uiForm.InvokeRequired)
-                ShowForDisplayTime();
-            else
-                uiForm.BeginInvoke(new MethodInvoker(ShowForDisplayTime));
+            uiForm.BeginInvoke(new MethodInvoker(ShowForDisplayTime));
         }
 
         private void ShowForDisplayTime()

@@ -19,7 +19,7 @@ cp "$top/stubs/UST100.exe.config" "$top/stubs/native/libkernel32.so" "$top/stubs
 export FTDI_ADAPTERS=$top/stubs/adapters.txt
 bash "$top/stubs/ftdi-registry.sh" "$FTDI_ADAPTERS"
 # Mono prints (and previews) through CUPS: without a printer, a PDF printer (cups-pdf).
-if ! lpstat -d >/dev/null 2>&1; then
+if ! lpstat -d 2>/dev/null | grep -q 'destination:'; then
     pgrep -x cupsd >/dev/null || cupsd
     lpadmin -p PDF -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null && lpadmin -d PDF
 fi

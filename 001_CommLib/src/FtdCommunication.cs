@@ -54,14 +54,14 @@ namespace CommLib
 			{
 				porr = new FTDI();
 				FTDI.FT_STATUS ftStatus = porr.OpenBySerialNumber(commSettings.DeviceSerialNumber);
-				ftStatus &= porr.SetDataCharacteristics(8, 2, 2); 
+				ftStatus |= porr.SetDataCharacteristics(8, 2, 2); 
 				//8 bit We recommend using BITS_8 for new designs.
 				//2 Stop Bit
-				ftStatus &= porr.SetBaudRate(38400);
+				ftStatus |= porr.SetBaudRate(38400);
 				// FTD2XX_NET takes the read timeout first and the write timeout second, both in
 				// milliseconds.
-				ftStatus &= porr.SetTimeouts(400,150);
-				ftStatus &= porr.SetLatency(64);
+				ftStatus |= porr.SetTimeouts(400,150);
+				ftStatus |= porr.SetLatency(64);
 				if(ftStatus!=FTDI.FT_STATUS.FT_OK)
 				{
 					throw(new SerialCommunicationException("Port Açma Hatası"));

@@ -87,6 +87,7 @@ namespace CommLib
 		{
 			ReadCoilStatusRequest rcr = new ReadCoilStatusRequest(deviceAddress,startingAddress,numOfBits);
 			sc.Send(rcr.Packet);
+			commStatus.LastSentMessage=rcr;
 			commStatus.NumberOfMessagesSent++;
 			if(sc.commSettings.PollTime>0)
 			{

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using CommLib;
 using CommLib.Errors;
 using CommLib.Messages;
@@ -38,6 +40,29 @@ namespace UST100.Tests
         public void IdentityIsMinusOneWhenTheAdapterIsAbsent()
         {
             Assert.Equal(-1, DeviceConnector.GetDeviceIdentity("COM7", 38400, SerialCommunicationBase.Parity.NONE, 1, "NOSUCH01"));
+        }
+
+        [Fact]
+        public void OpenFailsWhenTheAdapterCannotBeConfigured()
+        {
+            // This adapter's port is no serial line: it opens, but its framing and baud rate cannot be set.
+            string adapters = Environment.GetEnvironmentVariable("FTDI_ADAPTERS");
+            string list = Path.Combine(transmitter.Folder, "not-a-tty.txt");
+            File.WriteAllText(list, "FTNULL01\tCA02 USB Interface\t/dev/null\tFTDI\t\n");
+            Environment.SetEnvironmentVariable("FTDI_ADAPTERS", list);
+            try
+            {
+                object ftd = Activator.CreateInstance(typeof(ModbusRTU).Assembly.GetType("CommLib.FtdCommunication"), true);
+                SerialConnectionSettings settings = new SerialConnectionSettings("COM7", 38400, SerialCommunicationBase.Parity.NONE);
+                settings.DeviceSerialNumber = "FTNULL01";
+                ftd.GetType().GetField("commSettings").SetValue(ftd, settings);
+                Exception e = Assert.Throws<TargetInvocationException>(() => ftd.GetType().GetMethod("Open").Invoke(ftd, null));
+                Assert.IsType<SerialCommunicationException>(e.InnerException);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("FTDI_ADAPTERS", adapters);
+            }
         }
 
         [Fact]
@@ -150,6 +175,15 @@ namespace UST100.Tests
             ReadHoldingRegistersResponse response = new ReadHoldingRegistersResponse(new byte[] { 0x01, 0x03, 0x02, 0x00, 0x05, 0x00, 0x00 });
             Assert.False(response.IsValidForRequest(request));
             Assert.EndsWith("CRC Hatası", response.ErrorMessage);
+        }
+
+        [Fact]
+        public void ExceptionReplyToAOneRegisterReadGivesItsMessage()
+        {
+            // A one-register read receives 7 bytes; an exception reply fills the first 5.
+            ReadHoldingRegistersResponse response = new ReadHoldingRegistersResponse(new byte[] { 0x01, 0x83, 0x05, 0x00, 0x00, 0x00, 0x00 });
+            Assert.False(response.IsValidForRequest(new ReadHoldingRegistersRequest(1, 0, 1)));
+            Assert.Equal("ACKNOWLEDGE", response.ErrorMessage);
         }
     }
 }

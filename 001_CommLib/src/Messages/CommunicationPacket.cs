@@ -84,7 +84,7 @@ namespace CommLib.Messages
 							break;
 
 						case 0x06:
-							errorMessage = "SLAVE DEVICE FAILURE";
+							errorMessage = "SLAVE DEVICE BUSY";
 							break;
 
 						case 0x07:

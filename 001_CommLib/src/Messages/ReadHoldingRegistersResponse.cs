@@ -17,7 +17,8 @@ namespace CommLib.Messages
 			slaveAddress = gelen[0];
 			pdu.FunctionCode = gelen[1];
 			pdu.Frame.AddByte(gelen[2]);
-			for(byte i=0;i<gelen[2];i++)
+			// In an exception reply gelen[2] is the exception code; the data stops before the CRC.
+			for(byte i=0;i<gelen[2] && i+5<gelen.Length;i++)
 			{
 				pdu.Frame.AddByte(gelen[i+3]);
 			}

@@ -69,5 +69,14 @@ namespace UST100.Tests
             Assert.False(response.IsValidForRequest(request));
             Assert.Equal("Read Holding registers CRC Error", response.ErrorMessage);
         }
+
+        [Fact]
+        public void ExceptionReplyToAOneRegisterReadGivesItsMessage()
+        {
+            // A one-register read receives 7 bytes; an exception reply fills the first 5.
+            ReadHoldingRegistersResponse response = new ReadHoldingRegistersResponse(new byte[] { 0x01, 0x83, 0x05, 0x00, 0x00, 0x00, 0x00 });
+            Assert.False(response.IsValidForRequest(new ReadHoldingRegistersRequest(1, 0, 1)));
+            Assert.Equal("ACKNOWLEDGE", response.ErrorMessage);
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Ports;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -11,6 +12,7 @@ using DevLib;
 using UST100.Communication;
 using UST100.DeviceInterface;
 using UST100.DeviceInterface.RegisterControls;
+using UST100.DeviceInterface.UserFiles;
 using UST100.Settings;
 using Xunit;
 
@@ -137,6 +139,19 @@ namespace UST100.Tests
         }
 
         [Fact]
+        public void DefinitionThatFailsToLoadIsSkipped()
+        {
+            string folder = Path.Combine(transmitter.Folder, "device");
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles(ProgramProperties.DeviceDataFilePath))
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)), true);
+            // The definition the folder lists first does not load; the two listed after it do.
+            File.WriteAllText(Directory.GetFiles(folder)[0], "not a device definition");
+            ProgramProperties.DeviceDataFilePath = folder;
+            Assert.Equal(2, new DeviceFactory().SupportedDevices.Count);
+        }
+
+        [Fact]
         public void RegisterControlsAreBoundToTheirRegisters()
         {
             OnUiThread(() =>
@@ -171,6 +186,18 @@ namespace UST100.Tests
         }
 
         [Fact]
+        public void ExtendedPanelRaisesResize()
+        {
+            using (ExtendedPanel panel = new ExtendedPanel())
+            {
+                bool resized = false;
+                panel.Resize += delegate { resized = true; };
+                panel.Width = 50;
+                Assert.True(resized);
+            }
+        }
+
+        [Fact]
         public void PortScanFindsTheAdaptersPort()
         {
             string registry = Path.Combine(transmitter.Folder, "registry");
@@ -183,11 +210,20 @@ namespace UST100.Tests
             {
                 using (PreloadInterface picker = new PreloadInterface())
                 {
-                    // The picker scans at once; scan again as setAvailablePorts does, once it is done.
+                    // The picker scans once shown. A listed port without COM in its name (such as
+                    // /dev/ttyS0) makes that scan throw; the buttons come back all the same.
+                    picker.Show();
                     WaitFor(() => !((System.ComponentModel.BackgroundWorker)Field(picker, "backgroundWorker1")).IsBusy);
+                    Assert.True(((Button)Field(picker, "okButton")).Enabled);
+                    // Scan again as setAvailablePorts does.
                     picker.GetType().GetField("deviceSerialNumberTable", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(picker, new Hashtable());
                     Assert.Equal(new[] { transmitter.Port }, (string[])Call(picker, "readUsbTreeForFTDIDevices"));
+                    picker.Close();
                 }
+                // A connector that scans twice lists each adapter once.
+                UsbConnector connector = new UsbConnector();
+                Call(connector, "GetAllDevices");
+                Assert.Single((ICollection)Call(connector, "GetAllDevices"));
             });
         }
 
@@ -229,6 +265,26 @@ namespace UST100.Tests
             {
                 rtu.CloseProtocol();
             }
+        }
+
+        [Fact]
+        public void PollingStartsOnceAListedPortOpens()
+        {
+            // A listed port that does not open (its name has no COM in it, such as /dev/ttyS0) is
+            // tried every 500 ms until the program's port opens.
+            ProgramProperties.CommPort = Array.Find(SerialPort.GetPortNames(), name => !name.Contains("COM"));
+            OnUiThread(() =>
+            {
+                using (UST100Interface form = new UST100Interface(new DeviceFactory().GetCreatedDevice(20)))
+                {
+                    form.Show();
+                    Stopwatch watch = Stopwatch.StartNew();
+                    WaitFor(() => watch.ElapsedMilliseconds >= 1200);
+                    ProgramProperties.CommPort = transmitter.Port;
+                    WaitFor(() => Control(form, 2).Text == "12.000");
+                    form.Close();
+                }
+            });
         }
 
         /// <summary>Accepts the next dialog, a file dialog with this file name.</summary>

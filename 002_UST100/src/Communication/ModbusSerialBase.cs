@@ -107,7 +107,7 @@ namespace UST100.Communication
 
         public bool portExists()
         {
-            return sc.IsPortAvailable(sc.commSettings.PortName) == SerialCommunicationBase.PortStatus.absent;
+            return sc.IsPortAvailable(sc.commSettings.PortName) != SerialCommunicationBase.PortStatus.absent;
         }
 
         public void CloseProtocol()

@@ -30,8 +30,8 @@ namespace UST100.DeviceInterface
                 Device d = null;
                 try
                 {
-                    // The first file that fails to deserialize ends the whole scan, so definitions
-                    // listed after it are not loaded.
+                    // A file that fails to load is skipped; the definitions listed after it still
+                    // load.
                     d = (Device)IOHelper.DeSerializeFromFile(deviceFileName);
                     if (d != null)
                     {
@@ -42,15 +42,15 @@ namespace UST100.DeviceInterface
                 catch (Exception ex)
                 {
                     Console.WriteLine (ex.ToString());
-                    return;
+                    continue;
                 }
             }
         }
         
         void AddSupportedDevice(string fileName, Device device)
         {
-            // Hashtable.Add throws on a duplicate key, so two files sharing a device code stop
-            // loading at the second one.
+            // Hashtable.Add throws on a duplicate key, so of two files sharing a device code the
+            // second is skipped.
             supportedDevices.Add(device.Code, device);
             supportedDeviceFileNames.Add(device.Code, fileName);
         }

@@ -144,18 +144,10 @@ namespace UST100.DeviceInterface
         /// </summary>
         int deviceIdentity = -1;
         Hashtable deviceSerialNumberTable = null;
-        /// <summary>
-        /// Port scanning starts at once on a background thread, so the list fills after the window
-        /// appears.
-        /// </summary>
         public PreloadInterface()
         {
             InitializeComponent();
             Initialize();
-            if (!backgroundWorker1.IsBusy)
-            {
-                backgroundWorker1.RunWorkerAsync();
-            }
         }
         Hashtable crossSerialTable = new Hashtable();
         /// <summary>
@@ -196,7 +188,7 @@ namespace UST100.DeviceInterface
             if (availablePortsCombo.InvokeRequired)
             {
                 AddNewPortNameCallBack myDelegate = new AddNewPortNameCallBack(AddNewPortNameStart);
-                Invoke(myDelegate, str, type);
+                availablePortsCombo.Invoke(myDelegate, str, type);
             }
             else
             {
@@ -225,8 +217,7 @@ namespace UST100.DeviceInterface
                     }
                     else
                     {
-                        // Items are added with a suffix after the port name, so a string that
-                        // matches no item exactly selects nothing.
+                        // A string that matches no item exactly selects nothing.
                         availablePortsCombo.SelectedItem = str;
                     }
 
@@ -256,6 +247,7 @@ namespace UST100.DeviceInterface
             string[] totalDevices = readUsbTreeForFTDIDevices();
             int max = -1;
             int maxIn = -1;
+            string maxInPort = null;
             for (int i = 0; i < ModbusSerialBase.AvailablePorts.Length; i++)
             {
                 /* comparing usb chip enumerated com ports and serial 
@@ -274,6 +266,7 @@ namespace UST100.DeviceInterface
                     if (num > maxIn)
                     {
                         maxIn = num;
+                        maxInPort = ModbusSerialBase.AvailablePorts[i];
                     }
                     // Every port in totalDevices was added to crossSerialTable together with its
                     // serial, so this lookup finds a value.
@@ -290,15 +283,14 @@ namespace UST100.DeviceInterface
 
 
             }
-            if (totalDevices == null || totalDevices.Length == 0)
+            if (maxInPort == null)
             {
 
             }
             else
             {
-                // Tries to preselect the highest numbered matched port; maxIn is still -1 only
-                // when nothing matched.
-                AddNewPortName("COM" + maxIn.ToString() + " (CA02)",1);
+                // Preselects the list entry of the highest numbered matched port.
+                AddNewPortName(maxInPort + " ( CA02   " + crossSerialTable[maxInPort] + " ) ", 1);
             }
 
             // Always runs at the end and re-enables the buttons.
@@ -331,6 +323,7 @@ namespace UST100.DeviceInterface
                 // Keeps the text after the last backslash of each entry as the chip serial.
                 allowedFtdiDevicesUsb.Add(values[values.Length - 1]);
             }
+            rkInEnum.Close();
             /* finish reading usb device serials allocated for FTDI chip*/
 
             /*  comparing these severials with enum  services usb-device serial*/
@@ -353,6 +346,7 @@ namespace UST100.DeviceInterface
                         if (Device != null)
                         {
                             string portName = (string)Device.GetValue("PortName");
+                            Device.Close();
                             // deviceSerialNumberTable maps serial to port and crossSerialTable
                             // maps port to serial; a repeated serial or port throws.
                             deviceSerialNumberTable.Add(broken, portName);
@@ -361,6 +355,7 @@ namespace UST100.DeviceInterface
                     }
                 }
             }
+            rk.Close();
             /* end of registry query*/
 
 
@@ -468,15 +463,30 @@ namespace UST100.DeviceInterface
 
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
-            setAvailablePorts();
+            try
+            {
+                setAvailablePorts();
+            }
+            catch (Exception ex)
+            {
+                // A scan that throws still hides the progress bar and enables the buttons.
+                Console.WriteLine(ex.ToString());
+                AddNewPortName(null, 0);
+            }
         }
 
         /// <summary>
-        /// Adds the assembly product version to the title.
+        /// Adds the assembly product version to the title. Port scanning starts here, on a
+        /// background thread, once the window has its handle for the scan's Invoke calls; the list
+        /// fills after the window appears.
         /// </summary>
         private void PreloadInterface_Load(object sender, EventArgs e)
         {
             Text += " " + ProductVersion;
+            if (!backgroundWorker1.IsBusy)
+            {
+                backgroundWorker1.RunWorkerAsync();
+            }
         }
     }
 }

@@ -90,6 +90,7 @@ namespace UST100.DeviceInterface
                 theInputLowValues.MulCoefficient = new decimal(1, 0, 0, false, 3);
                 tuLabel.Text = "mA";
                 lowValueLabel.Text = "mA";
+                highValueLabel.Text = "mA";
             }
             else if (theInputTypes.SelectedIndex == 1)
             {
@@ -101,6 +102,7 @@ namespace UST100.DeviceInterface
                 theInputLowValues.MulCoefficient = new decimal(2, 0, 0, false, 3);
                 tuLabel.Text = "mV";
                 lowValueLabel.Text = "mV";
+                highValueLabel.Text = "mV";
             }
             else if (theInputUnits.SelectedIndex == 0)
             {
@@ -399,6 +401,7 @@ namespace UST100.DeviceInterface
                     num3++;
                 }
             }
+            font.Dispose();
         }
 
         private void programHakkındaToolStripMenuItem_Click(object sender, EventArgs e)
@@ -461,57 +464,65 @@ namespace UST100.DeviceInterface
                 string fileName = this.konfigurasyonYukleDialog.FileName;
                 FileStream input = new FileStream(this.konfigurasyonYukleDialog.FileName, FileMode.Open, FileAccess.Read);
                 BinaryReader reader = new BinaryReader(input);
-                int index = reader.ReadInt32();
-                // The device code is compared first, so a file from a different device type is
-                // rejected before any control is changed.
-                if (index != this.device.Code)
+                // The file is closed even when a truncated file or a value outside a control's
+                // range throws.
+                try
                 {
-                    MessageBox.Show("Configuration file does not belong to the device");
-                }
-                else
-                {
-                    // 0x22 is 34 slots, one for each address from 10 to 0x2b. The slot index goes
-                    // up even for addresses without a control, so each slot stays tied to its
-                    // address.
-                    decimal[] numArray = new decimal[0x22];
-                    short[] numArray2 = new short[0x22];
-                    int[] numArray3 = new int[0x22];
-                    int num2 = 0;
-                    for (int i = 10; i <= 0x2b; i++)
+                    int index = reader.ReadInt32();
+                    // The device code is compared first, so a file from a different device type is
+                    // rejected before any control is changed.
+                    if (index != this.device.Code)
                     {
-                        Control control = (Control)this.registerControlsWithAddressKey[Convert.ToInt16(i)];
-                        if (control != null)
+                        MessageBox.Show("Configuration file does not belong to the device");
+                    }
+                    else
+                    {
+                        // 0x22 is 34 slots, one for each address from 10 to 0x2b. The slot index goes
+                        // up even for addresses without a control, so each slot stays tied to its
+                        // address.
+                        decimal[] numArray = new decimal[0x22];
+                        short[] numArray2 = new short[0x22];
+                        int[] numArray3 = new int[0x22];
+                        int num2 = 0;
+                        for (int i = 10; i <= 0x2b; i++)
                         {
-                            numArray2[num2] = Convert.ToInt16(reader.ReadInt32());
-                            numArray[num2] = reader.ReadDecimal();
-                            if (control.GetType() == typeof(RegisterComboBox))
+                            Control control = (Control)this.registerControlsWithAddressKey[Convert.ToInt16(i)];
+                            if (control != null)
                             {
-                                // Combo boxes are set immediately. Numeric values are only marked
-                                // with 1 here and applied in a second pass. A selection change can
-                                // reset ranges and values, as inputTypeChanged2 does, so setting
-                                // numbers in the same pass could have them overwritten or clamped.
-                                numArray3[num2] = 0;
-                                ((RegisterComboBox)control).SelectedIndex = Convert.ToInt32(numArray[num2]);
+                                numArray2[num2] = Convert.ToInt16(reader.ReadInt32());
+                                numArray[num2] = reader.ReadDecimal();
+                                if (control.GetType() == typeof(RegisterComboBox))
+                                {
+                                    // Combo boxes are set immediately. Numeric values are only marked
+                                    // with 1 here and applied in a second pass. A selection change can
+                                    // reset ranges and values, as inputTypeChanged2 does, so setting
+                                    // numbers in the same pass could have them overwritten or clamped.
+                                    numArray3[num2] = 0;
+                                    ((RegisterComboBox)control).SelectedIndex = Convert.ToInt32(numArray[num2]);
+                                }
+                                else if (control.GetType() == typeof(RegisterNumericUpDown))
+                                {
+                                    numArray3[num2] = 1;
+                                }
                             }
-                            else if (control.GetType() == typeof(RegisterNumericUpDown))
+                            num2++;
+                        }
+                        // The second pass looks up each numeric control by the address read from the
+                        // file, not by the loop address. Setting Value throws if the number is outside
+                        // the control's current range.
+                        for (int j = 0; j < 0x22; j++)
+                        {
+                            if (numArray3[j] == 1)
                             {
-                                numArray3[num2] = 1;
+                                ((RegisterNumericUpDown)this.registerControlsWithAddressKey[Convert.ToInt16(numArray2[j])]).Value = numArray[j];
                             }
                         }
-                        num2++;
-                    }
-                    // The second pass looks up each numeric control by the address read from the
-                    // file, not by the loop address. Setting Value throws if the number is outside
-                    // the control's current range.
-                    for (int j = 0; j < 0x22; j++)
-                    {
-                        if (numArray3[j] == 1)
-                        {
-                            ((RegisterNumericUpDown)this.registerControlsWithAddressKey[Convert.ToInt16(numArray2[j])]).Value = numArray[j];
-                        }
                     }
                 }
-                reader.Close();
+                finally
+                {
+                    reader.Close();
+                }
             }
         }
 

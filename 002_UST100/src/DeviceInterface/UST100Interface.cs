@@ -219,21 +219,34 @@ namespace UST100.DeviceInterface
         }
 
         /// <summary>
-        /// This runs on a thread-pool timer thread. It disposes its own timer and then starts a new
-        /// polling thread.
+        /// This runs on a thread-pool timer thread, one tick of its timer (state) at a time. Once the
+        /// port opens it disposes its own timer and then starts a new polling thread; a port that
+        /// does not open yet is closed again and tried on the next tick.
         /// </summary>
         private void portControl(Object state)
         {
-            if (rtu != null)
-                if (rtu.PortAvailable())
-                {
-                    portRestartTimer.Dispose();
-                    rtu.OpenProtocol();
-                    commThread = new Thread(new ThreadStart(surekliOku));
-                    // This thread is not marked as background, unlike the one started in
-                    // startCommunication.
-                    commThread.Start();
-                }
+            lock (state)
+            {
+                if (rtu != null && !commThread.IsAlive)
+                    if (rtu.PortAvailable())
+                    {
+                        try
+                        {
+                            rtu.OpenProtocol();
+                        }
+                        catch
+                        {
+                            rtu.CloseProtocol();
+                            return;
+                        }
+                        portRestartTimer.Dispose();
+                        commThread = new Thread(new ThreadStart(surekliOku));
+                        // As in startCommunication, a background thread does not keep the process
+                        // alive after the form closes.
+                        commThread.IsBackground = true;
+                        commThread.Start();
+                    }
+            }
         }
 
         /// <summary>

@@ -238,7 +238,8 @@ namespace UST100.DeviceInterface
             FT_STATUS ftStatus;
             
             UInt32 numDevs = 0;
-            
+            // Each scan lists the devices found now, not those of earlier scans.
+            deviceList.Clear();
                                                
                 // A failing count call yields an empty list instead of an exception.
                 ftStatus = FT_ListDevices(ref numDevs, null, UsbConnector.FT_LIST_NUMBER_ONLY);            

@@ -7,8 +7,7 @@ using UST100.Utilities;
 namespace UST100.FileIO
 {
     /// <summary>
-    /// Lists device definition files. Each call appends to the same list, so repeated calls return
-    /// duplicate entries.
+    /// Lists device definition files.
     /// </summary>
     public class FileReader
     {
@@ -28,6 +27,7 @@ namespace UST100.FileIO
         private bool detectSupportedDevices()
         {
             string path = PathInformation.DeviceDataFilePath;
+            deviceFileNames.Clear();
             if (!Directory.Exists(path))
                 return false;
             // Only the top folder is searched; subfolders are not scanned.

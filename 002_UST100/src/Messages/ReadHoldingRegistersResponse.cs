@@ -16,9 +16,9 @@ namespace UST100.Messages
             slaveAddress = gelen[0];
             pdu.FunctionCode = gelen[1];
             pdu.Frame.AddByte(gelen[2]);
-            // The byte count sits in gelen[2]; a buffer shorter than count plus five throws here
-            // instead of failing validation.
-            for (byte i = 0; i < gelen[2]; i++)
+            // The byte count sits in gelen[2] (the exception code in an exception reply); the data
+            // stops before the two CRC bytes at the end of the buffer.
+            for (byte i = 0; i < gelen[2] && i + 5 < gelen.Length; i++)
             {
                 pdu.Frame.AddByte(gelen[i + 3]);
             }
@@ -71,7 +71,7 @@ namespace UST100.Messages
                             errorMessage = "ACKNOWLEDGE";
                             break;
                         case 0x06:
-                            errorMessage = "SLAVE DEVICE FAILURE";
+                            errorMessage = "SLAVE DEVICE BUSY";
                             break;
                         case 0x07:
                             errorMessage = "NEGATIVE ACKNOWLEDGE";

@@ -61,7 +61,7 @@ namespace UST100.Messages
 								break;
 
 							case 6:
-								errorMessage = "SLAVE DEVICE FAILURE";
+								errorMessage = "SLAVE DEVICE BUSY";
 								break;
 
 							case 7:

@@ -48,10 +48,11 @@ namespace UST100.DeviceInterface.UserFiles
 
         /// <summary>
         /// The whole panel must repaint on resize, or borders painted at the old size stay on
-        /// screen. base.OnResize is not called, so Resize event handlers do not run.
+        /// screen.
         /// </summary>
         protected override void OnResize(EventArgs eventargs)
         {
+            base.OnResize(eventargs);
             this.Invalidate();
         }
 

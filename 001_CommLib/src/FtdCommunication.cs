@@ -64,6 +64,9 @@ namespace CommLib
 				ftStatus |= porr.SetLatency(64);
 				if(ftStatus!=FTDI.FT_STATUS.FT_OK)
 				{
+					// A device that opened but could not be set up is closed again, so PortOpen
+					// reads false.
+					porr.Close();
 					throw(new SerialCommunicationException("Port Açma Hatası"));
 				}
 				Console.WriteLine(ftStatus);

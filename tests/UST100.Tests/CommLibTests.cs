@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using CommLib;
 using CommLib.Errors;
 using CommLib.Messages;
@@ -50,17 +49,17 @@ namespace UST100.Tests
             string list = Path.Combine(transmitter.Folder, "not-a-tty.txt");
             File.WriteAllText(list, "FTNULL01\tCA02 USB Interface\t/dev/null\tFTDI\t\n");
             Environment.SetEnvironmentVariable("FTDI_ADAPTERS", list);
+            ModbusRTU rtu = new ModbusRTU();
             try
             {
-                object ftd = Activator.CreateInstance(typeof(ModbusRTU).Assembly.GetType("CommLib.FtdCommunication"), true);
                 SerialConnectionSettings settings = new SerialConnectionSettings("COM7", 38400, SerialCommunicationBase.Parity.NONE);
                 settings.DeviceSerialNumber = "FTNULL01";
-                ftd.GetType().GetField("commSettings").SetValue(ftd, settings);
-                Exception e = Assert.Throws<TargetInvocationException>(() => ftd.GetType().GetMethod("Open").Invoke(ftd, null));
-                Assert.IsType<SerialCommunicationException>(e.InnerException);
+                rtu.OpenProtocol(settings);
+                Assert.False(rtu.PortOpen);
             }
             finally
             {
+                rtu.CloseProtocol();
                 Environment.SetEnvironmentVariable("FTDI_ADAPTERS", adapters);
             }
         }

@@ -10,10 +10,10 @@ set -euo pipefail
 top=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
 model=${1:-20}
 registers=$(realpath "${2:-$top/stubs/registers.txt}")
-bin=$top/002_UST100/bin/Debug/net48
+bin=$top/UST100/bin/Debug/net48
 dev=/tmp/ust100-dev
 
-dotnet build -nologo -v q "$top/002_UST100/UST100.csproj" >/dev/null
+dotnet build -nologo -v q "$top/UST100/UST100.csproj" >/dev/null
 make -s -C "$top/stubs/native"
 cp "$top/stubs/UST100.exe.config" "$top/stubs/native/libkernel32.so" "$top/stubs/native/libFTD2XX.so" "$bin/"
 export FTDI_ADAPTERS=$top/stubs/adapters.txt

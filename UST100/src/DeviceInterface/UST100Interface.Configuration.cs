@@ -8,7 +8,6 @@ namespace UST100.DeviceInterface
     using System.Windows.Forms;
     using DevLib;
     using WindowsApplication1.DeviceInterface.UserFiles;
-    using UST100.DeviceInterface;
     using UST100.DeviceInterface.RegisterControls;
     using UST100.DeviceInterface.UserFiles;
     using UST100.Utilities;
@@ -25,28 +24,26 @@ namespace UST100.DeviceInterface
         }
 
         /// <summary>
-        /// Sensor 1 reads its controls from register addresses 10, 0x10, 11, 12, 0x11 and 15, and
-        /// any other sensor number reads those of sensor 2. The selected input type indexes a row
+        /// Sensor 1 reads its controls from register addresses 10, 11, 12, 17 and 15, and any
+        /// other sensor number reads those of sensor 2. The selected input type indexes a row
         /// of sicaklikDizisi, whose column 4 gives the decimal places.
         /// </summary>
-        private void inputTypeChanged2(int sensorNumber, bool isDefault)
+        private void inputTypeChanged(int sensorNumber, bool isDefault)
         {
             RegisterComboBox theInputTypes = null;
             RegisterNumericUpDown theInputLowValues = null;
             RegisterNumericUpDown theInputHighValues = null;
-            RegisterNumericUpDown degiskenDegerLine = null;
+            RegisterNumericUpDown cjcTemperature = null;
             Label tuLabel = null;
             Label lowValueLabel = null;
             Label highValueLabel = null;
             RegisterComboBox theInputUnits = null;
-            RegisterComboBox sensorFailAction = null;
             if (sensorNumber == 1)
             {
                 theInputTypes = (RegisterComboBox)this.registerControlsWithAddressKey[(short)10];
-                sensorFailAction = (RegisterComboBox)this.registerControlsWithAddressKey[(short)0x10];
                 theInputLowValues = (RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)11];
                 theInputHighValues = (RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)12];
-                degiskenDegerLine = (RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)0x11];
+                cjcTemperature = (RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)17];
                 theInputUnits = (RegisterComboBox)this.registerControlsWithAddressKey[(short)15];
                 tuLabel = this.input1TULabel1;
                 lowValueLabel = this.input1TULabel2;
@@ -57,21 +54,20 @@ namespace UST100.DeviceInterface
             }
             else
             {
-                theInputTypes = (RegisterComboBox)this.registerControlsWithAddressKey[(short)0x13];
-                sensorFailAction = (RegisterComboBox)this.registerControlsWithAddressKey[(short)0x19];
+                theInputTypes = (RegisterComboBox)this.registerControlsWithAddressKey[(short)19];
                 theInputLowValues = (RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)20];
-                theInputHighValues = (RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)0x15];
-                degiskenDegerLine = (RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)0x1a];
-                theInputUnits = (RegisterComboBox)this.registerControlsWithAddressKey[(short)0x18];
+                theInputHighValues = (RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)21];
+                cjcTemperature = (RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)26];
+                theInputUnits = (RegisterComboBox)this.registerControlsWithAddressKey[(short)24];
                 tuLabel = this.input2TULabel1;
                 lowValueLabel = this.input2TULabel2;
                 highValueLabel = this.input2TULabel3;
                 this.changeInputTypeVisibility(2, (short)theInputTypes.SelectedIndex);
             }
-            decimal inputMinimum = (decimal)0;
-            decimal inputMaximum = (decimal)0;
-            decimal currentMinSet = (decimal)0;
-            decimal currentMaxSet = (decimal)0;
+            decimal inputMinimum = 0;
+            decimal inputMaximum = 0;
+            decimal lowValue = 0;
+            decimal highValue = 0;
             // Types 0 and 1 take their limits directly from their sicaklikDizisi row and ignore
             // the unit selection. Every other type is a temperature and goes through the °C/°F
             // branches.
@@ -79,11 +75,8 @@ namespace UST100.DeviceInterface
             {
                 inputMinimum = this.sicaklikDizisi[theInputTypes.SelectedIndex, 0];
                 inputMaximum = this.sicaklikDizisi[theInputTypes.SelectedIndex, 1];
-                currentMaxSet = this.sicaklikDizisi[theInputTypes.SelectedIndex, 2];
-                // Column 2 goes into currentMaxSet and column 3 into currentMinSet. Later the low
-                // control gets currentMaxSet and the high control gets currentMinSet, so column 2
-                // is the low default and column 3 is the high default.
-                currentMinSet = this.sicaklikDizisi[theInputTypes.SelectedIndex, 3];
+                lowValue = this.sicaklikDizisi[theInputTypes.SelectedIndex, 2];
+                highValue = this.sicaklikDizisi[theInputTypes.SelectedIndex, 3];
                 // new decimal(1, 0, 0, false, 3) is 0.001, so type 0 scales by 0.001. Type 1 below
                 // uses 0.002.
                 theInputHighValues.MulCoefficient = new decimal(1, 0, 0, false, 3);
@@ -96,8 +89,8 @@ namespace UST100.DeviceInterface
             {
                 inputMinimum = this.sicaklikDizisi[theInputTypes.SelectedIndex, 0];
                 inputMaximum = this.sicaklikDizisi[theInputTypes.SelectedIndex, 1];
-                currentMaxSet = this.sicaklikDizisi[theInputTypes.SelectedIndex, 2];
-                currentMinSet = this.sicaklikDizisi[theInputTypes.SelectedIndex, 3];
+                lowValue = this.sicaklikDizisi[theInputTypes.SelectedIndex, 2];
+                highValue = this.sicaklikDizisi[theInputTypes.SelectedIndex, 3];
                 theInputHighValues.MulCoefficient = new decimal(2, 0, 0, false, 3);
                 theInputLowValues.MulCoefficient = new decimal(2, 0, 0, false, 3);
                 tuLabel.Text = "mV";
@@ -112,8 +105,8 @@ namespace UST100.DeviceInterface
                 {
                     inputMinimum = this.sicaklikDizisi[theInputTypes.SelectedIndex, 0];
                     inputMaximum = this.sicaklikDizisi[theInputTypes.SelectedIndex, 1];
-                    currentMaxSet = this.sicaklikDizisi[theInputTypes.SelectedIndex, 2];
-                    currentMinSet = this.sicaklikDizisi[theInputTypes.SelectedIndex, 3];
+                    lowValue = this.sicaklikDizisi[theInputTypes.SelectedIndex, 2];
+                    highValue = this.sicaklikDizisi[theInputTypes.SelectedIndex, 3];
                 }
                 else
                 {
@@ -122,18 +115,18 @@ namespace UST100.DeviceInterface
                     // assignments at the end of this method keep true.
                     inputMinimum = GeneralFunctions.FahrenheitToCelcius(theInputLowValues.Minimum);
                     inputMaximum = GeneralFunctions.FahrenheitToCelcius(theInputLowValues.Maximum);
-                    currentMaxSet = GeneralFunctions.FahrenheitToCelcius(theInputLowValues.Value);
-                    currentMinSet = GeneralFunctions.FahrenheitToCelcius(theInputHighValues.Value);
+                    lowValue = GeneralFunctions.FahrenheitToCelcius(theInputLowValues.Value);
+                    highValue = GeneralFunctions.FahrenheitToCelcius(theInputHighValues.Value);
                     // The value is saved before Minimum and Maximum change. A NumericUpDown clamps
                     // its Value to a new range, so reading it afterwards could return a clamped
                     // number.
-                    decimal value = degiskenDegerLine.Value;
+                    decimal value = cjcTemperature.Value;
                     // For this register, -20..100 in °C corresponds to -4..212 in °F. That matches
                     // the range the °F branch sets.
-                    degiskenDegerLine.Minimum = new decimal(-20);
-                    degiskenDegerLine.Maximum = new decimal(100);
-                    degiskenDegerLine.MulCoefficient = new decimal(1, 0, 0, false, 1);
-                    degiskenDegerLine.Value = GeneralFunctions.FahrenheitToCelcius(value);
+                    cjcTemperature.Minimum = new decimal(-20);
+                    cjcTemperature.Maximum = new decimal(100);
+                    cjcTemperature.MulCoefficient = new decimal(1, 0, 0, false, 1);
+                    cjcTemperature.Value = GeneralFunctions.FahrenheitToCelcius(value);
                 }
                 tuLabel.Text = "°C";
                 lowValueLabel.Text = "°C";
@@ -149,20 +142,20 @@ namespace UST100.DeviceInterface
                     // example, 100 becomes 212.
                     inputMinimum = GeneralFunctions.CelciusToFahrenheit(this.sicaklikDizisi[theInputTypes.SelectedIndex, 0]);
                     inputMaximum = GeneralFunctions.CelciusToFahrenheit(this.sicaklikDizisi[theInputTypes.SelectedIndex, 1]);
-                    currentMaxSet = GeneralFunctions.CelciusToFahrenheit(this.sicaklikDizisi[theInputTypes.SelectedIndex, 2]);
-                    currentMinSet = GeneralFunctions.CelciusToFahrenheit(this.sicaklikDizisi[theInputTypes.SelectedIndex, 3]);
+                    lowValue = GeneralFunctions.CelciusToFahrenheit(this.sicaklikDizisi[theInputTypes.SelectedIndex, 2]);
+                    highValue = GeneralFunctions.CelciusToFahrenheit(this.sicaklikDizisi[theInputTypes.SelectedIndex, 3]);
                 }
                 else
                 {
                     inputMinimum = GeneralFunctions.CelciusToFahrenheit(theInputLowValues.Minimum);
                     inputMaximum = GeneralFunctions.CelciusToFahrenheit(theInputLowValues.Maximum);
-                    currentMaxSet = GeneralFunctions.CelciusToFahrenheit(theInputLowValues.Value);
-                    currentMinSet = GeneralFunctions.CelciusToFahrenheit(theInputHighValues.Value);
-                    decimal d2 = degiskenDegerLine.Value;
-                    degiskenDegerLine.Minimum = new decimal(-4);
-                    degiskenDegerLine.Maximum = new decimal(212);
-                    degiskenDegerLine.MulCoefficient = new decimal(2, 0, 0, false, 1);
-                    degiskenDegerLine.Value = GeneralFunctions.CelciusToFahrenheit(d2);
+                    lowValue = GeneralFunctions.CelciusToFahrenheit(theInputLowValues.Value);
+                    highValue = GeneralFunctions.CelciusToFahrenheit(theInputHighValues.Value);
+                    decimal value = cjcTemperature.Value;
+                    cjcTemperature.Minimum = new decimal(-4);
+                    cjcTemperature.Maximum = new decimal(212);
+                    cjcTemperature.MulCoefficient = new decimal(2, 0, 0, false, 1);
+                    cjcTemperature.Value = GeneralFunctions.CelciusToFahrenheit(value);
                 }
                 tuLabel.Text = "°F";
                 lowValueLabel.Text = "°F";
@@ -176,10 +169,10 @@ namespace UST100.DeviceInterface
             theInputHighValues.Minimum = inputMinimum;
             theInputHighValues.Maximum = inputMaximum;
             // Column 4 of the table sets the decimal places for both controls.
-            theInputLowValues.DecimalPlaces = Convert.ToInt16((decimal)this.sicaklikDizisi[theInputTypes.SelectedIndex, 4]);
-            theInputHighValues.DecimalPlaces = Convert.ToInt16((decimal)this.sicaklikDizisi[theInputTypes.SelectedIndex, 4]);
-            theInputLowValues.Value = currentMaxSet;
-            theInputHighValues.Value = currentMinSet;
+            theInputLowValues.DecimalPlaces = Convert.ToInt16(this.sicaklikDizisi[theInputTypes.SelectedIndex, 4]);
+            theInputHighValues.DecimalPlaces = Convert.ToInt16(this.sicaklikDizisi[theInputTypes.SelectedIndex, 4]);
+            theInputLowValues.Value = lowValue;
+            theInputHighValues.Value = highValue;
         }
 
         /// <summary>
@@ -256,12 +249,12 @@ namespace UST100.DeviceInterface
         }
 
         /// <summary>
-        /// Device code 0x13 has a single input and a single output, so only those two tabs are
+        /// Device code 19 has a single input and a single output, so only those two tabs are
         /// queued. Every other code writes both inputs and both outputs.
         /// </summary>
         private void saveCurrentConfiguration()
         {
-            if (this.device.Code == 0x13)
+            if (this.device.Code == 19)
             {
                 this.writeConfigurationRegistersFromScreen(this.input1Tab);
                 this.writeConfigurationRegistersFromScreen(this.output1Tab);
@@ -295,17 +288,17 @@ namespace UST100.DeviceInterface
         {
             if (control.GetType() == typeof(RegisterComboBox))
             {
-                RegisterComboBox box = (RegisterComboBox)control;
-                this.oncelikliYazmaPaketKuyrugu.Enqueue(new WritePacket(1, (ushort)box.ConnectedRegister.Address, Convert.ToInt16(box.SelectedIndex)));
+                RegisterComboBox comboBox = (RegisterComboBox)control;
+                this.oncelikliYazmaPaketKuyrugu.Enqueue(new WritePacket(1, (ushort)comboBox.ConnectedRegister.Address, Convert.ToInt16(comboBox.SelectedIndex)));
             }
             else if (control.GetType() == typeof(RegisterNumericUpDown))
             {
-                RegisterNumericUpDown down = (RegisterNumericUpDown)control;
-                this.oncelikliYazmaPaketKuyrugu.Enqueue(new WritePacket(1, (ushort)down.ConnectedRegister.Address, down.ReSendValue));
+                RegisterNumericUpDown numericUpDown = (RegisterNumericUpDown)control;
+                this.oncelikliYazmaPaketKuyrugu.Enqueue(new WritePacket(1, (ushort)numericUpDown.ConnectedRegister.Address, numericUpDown.ReSendValue));
             }
-            foreach (Control control2 in control.Controls)
+            foreach (Control child in control.Controls)
             {
-                this.writeConfigurationRegistersFromScreen(control2);
+                this.writeConfigurationRegistersFromScreen(child);
             }
         }
 
@@ -315,13 +308,13 @@ namespace UST100.DeviceInterface
         /// </summary>
         private void saveCalibrationButtonClick(object sender, EventArgs e)
         {
-            short c1 = (short)this.lastClickedCalibrationButton.ConnectedRegisterUserControl.ConnectedRegister.Address;
+            short address = this.lastClickedCalibrationButton.ConnectedRegisterUserControl.ConnectedRegister.Address;
             short value = 0;
             // If the text is not a number, Convert.ToInt32 throws a FormatException.
-            if ((this.degiskenDeger.Text != "") && ((Convert.ToInt32(this.degiskenDeger.Text) <= 0x7fff) && (Convert.ToInt32(this.degiskenDeger.Text) >= -32768)))
+            if ((this.degiskenDeger.Text != "") && ((Convert.ToInt32(this.degiskenDeger.Text) <= short.MaxValue) && (Convert.ToInt32(this.degiskenDeger.Text) >= short.MinValue)))
             {
                 value = Convert.ToInt16(this.degiskenDeger.Text);
-                this.oncelikliYazmaPaketKuyrugu.Enqueue(new WritePacket(1, (ushort)c1, value));
+                this.oncelikliYazmaPaketKuyrugu.Enqueue(new WritePacket(1, (ushort)address, value));
             }
         }
 
@@ -344,8 +337,8 @@ namespace UST100.DeviceInterface
             PrintPreviewDialog dialog = new PrintPreviewDialog
             {
                 Document = document,
-                Width = 0x400,
-                Height = 0x300,
+                Width = 1024,
+                Height = 768,
                 PrintPreviewControl = { AutoZoom = true }
             };
             document.PrintPage += new PrintPageEventHandler(this.pDoc_PrintPage);
@@ -362,20 +355,20 @@ namespace UST100.DeviceInterface
             Graphics graphics = e.Graphics;
             Font font = new Font("Arial", 10f);
             Brush black = Brushes.Black;
-            int num = 100;
-            int x = 700;
-            int num3 = 1;
-            graphics.DrawString("REG. NAME", font, black, new PointF(80f, (float)(num + (num3 * 20))));
-            graphics.DrawString("REG. VALUE", font, black, new PointF(180f, (float)(num + (num3 * 20))));
-            graphics.DrawString("DESCRIPTION", font, black, new PointF(280f, (float)(num + (num3 * 20))));
-            num3++;
-            graphics.DrawLine(Pens.Black, new Point(0x50, (num + (num3 * 20)) + 5), new Point(x, (num + (num3 * 20)) + 5));
-            num3++;
-            // Addresses 9 through 0x2b are listed. Addresses with no control are skipped without
+            int top = 100;
+            int lineEnd = 700;
+            int row = 1;
+            graphics.DrawString("REG. NAME", font, black, new PointF(80f, top + (row * 20)));
+            graphics.DrawString("REG. VALUE", font, black, new PointF(180f, top + (row * 20)));
+            graphics.DrawString("DESCRIPTION", font, black, new PointF(280f, top + (row * 20)));
+            row++;
+            graphics.DrawLine(Pens.Black, new Point(80, (top + (row * 20)) + 5), new Point(lineEnd, (top + (row * 20)) + 5));
+            row++;
+            // Addresses 9 through 43 are listed. Addresses with no control are skipped without
             // using up a row.
-            for (int i = 9; i <= 0x2b; i++)
+            for (int i = 9; i <= 43; i++)
             {
-                string s = "";
+                string value = "";
                 Register connectedRegister = null;
                 if (this.registerControlsWithAddressKey[(short)i] == null)
                 {
@@ -385,20 +378,20 @@ namespace UST100.DeviceInterface
                 {
                     // A combo box with no selection has a null SelectedItem, which would throw
                     // here.
-                    s = ((RegisterComboBox)this.registerControlsWithAddressKey[(short)i]).SelectedItem.ToString();
+                    value = ((RegisterComboBox)this.registerControlsWithAddressKey[(short)i]).SelectedItem.ToString();
                     connectedRegister = ((RegisterComboBox)this.registerControlsWithAddressKey[(short)i]).ConnectedRegister;
                 }
                 else if (this.registerControlsWithAddressKey[(short)i].GetType() == typeof(RegisterNumericUpDown))
                 {
-                    s = ((RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)i]).Value.ToString();
+                    value = ((RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)i]).Value.ToString();
                     connectedRegister = ((RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)i]).ConnectedRegister;
                 }
                 if (connectedRegister != null)
                 {
-                    graphics.DrawString(connectedRegister.Name, font, black, new PointF(80f, (float)(num + (num3 * 20))));
-                    graphics.DrawString(s, font, black, new PointF(180f, (float)(num + (num3 * 20))));
-                    graphics.DrawString(connectedRegister.TurkishDescription, font, black, new PointF(280f, (float)(num + (num3 * 20))));
-                    num3++;
+                    graphics.DrawString(connectedRegister.Name, font, black, new PointF(80f, top + (row * 20)));
+                    graphics.DrawString(value, font, black, new PointF(180f, top + (row * 20)));
+                    graphics.DrawString(connectedRegister.TurkishDescription, font, black, new PointF(280f, top + (row * 20)));
+                    row++;
                 }
             }
             font.Dispose();
@@ -415,7 +408,7 @@ namespace UST100.DeviceInterface
         }
 
         /// <summary>
-        /// File layout: the device code first, then for each address from 10 to 0x2b that has a
+        /// File layout: the device code first, then for each address from 10 to 43 that has a
         /// control, an Int32 register address followed by a decimal value. Controls of any other
         /// type are written as -1 / -1.
         /// </summary>
@@ -423,30 +416,29 @@ namespace UST100.DeviceInterface
         {
             if (this.konfigurasyonKayitDialog.ShowDialog() == DialogResult.OK)
             {
-                string fileName = this.konfigurasyonKayitDialog.FileName;
                 // If an exception is thrown before Close, the writer is not closed.
                 FileStream output = new FileStream(this.konfigurasyonKayitDialog.FileName, FileMode.Create, FileAccess.Write);
                 BinaryWriter writer = new BinaryWriter(output);
                 writer.Write(this.device.Code);
-                for (int i = 10; i <= 0x2b; i++)
+                for (int i = 10; i <= 43; i++)
                 {
                     Control control = (Control)this.registerControlsWithAddressKey[(short)i];
                     if (control != null)
                     {
-                        int num2 = -1;
-                        decimal num3 = new decimal(-1);
+                        int address = -1;
+                        decimal value = -1;
                         if (control.GetType() == typeof(RegisterComboBox))
                         {
-                            num2 = ((RegisterComboBox)this.registerControlsWithAddressKey[(short)i]).ConnectedRegister.Address;
-                            num3 = (decimal)((RegisterComboBox)this.registerControlsWithAddressKey[(short)i]).SelectedIndex;
+                            address = ((RegisterComboBox)this.registerControlsWithAddressKey[(short)i]).ConnectedRegister.Address;
+                            value = ((RegisterComboBox)this.registerControlsWithAddressKey[(short)i]).SelectedIndex;
                         }
                         else if (control.GetType() == typeof(RegisterNumericUpDown))
                         {
-                            num2 = ((RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)i]).ConnectedRegister.Address;
-                            num3 = ((RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)i]).Value;
+                            address = ((RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)i]).ConnectedRegister.Address;
+                            value = ((RegisterNumericUpDown)this.registerControlsWithAddressKey[(short)i]).Value;
                         }
-                        writer.Write(num2);
-                        writer.Write(num3);
+                        writer.Write(address);
+                        writer.Write(value);
                     }
                 }
                 writer.Close();
@@ -461,60 +453,59 @@ namespace UST100.DeviceInterface
         {
             if (this.konfigurasyonYukleDialog.ShowDialog() == DialogResult.OK)
             {
-                string fileName = this.konfigurasyonYukleDialog.FileName;
                 FileStream input = new FileStream(this.konfigurasyonYukleDialog.FileName, FileMode.Open, FileAccess.Read);
                 BinaryReader reader = new BinaryReader(input);
                 // The file is closed even when a truncated file or a value outside a control's
                 // range throws.
                 try
                 {
-                    int index = reader.ReadInt32();
+                    int deviceCode = reader.ReadInt32();
                     // The device code is compared first, so a file from a different device type is
                     // rejected before any control is changed.
-                    if (index != this.device.Code)
+                    if (deviceCode != this.device.Code)
                     {
                         MessageBox.Show("Configuration file does not belong to the device");
                     }
                     else
                     {
-                        // 0x22 is 34 slots, one for each address from 10 to 0x2b. The slot index goes
+                        // 34 slots, one for each address from 10 to 43. The slot index goes
                         // up even for addresses without a control, so each slot stays tied to its
                         // address.
-                        decimal[] numArray = new decimal[0x22];
-                        short[] numArray2 = new short[0x22];
-                        int[] numArray3 = new int[0x22];
-                        int num2 = 0;
-                        for (int i = 10; i <= 0x2b; i++)
+                        decimal[] values = new decimal[34];
+                        short[] addresses = new short[34];
+                        int[] controlKinds = new int[34];
+                        int slot = 0;
+                        for (int i = 10; i <= 43; i++)
                         {
                             Control control = (Control)this.registerControlsWithAddressKey[Convert.ToInt16(i)];
                             if (control != null)
                             {
-                                numArray2[num2] = Convert.ToInt16(reader.ReadInt32());
-                                numArray[num2] = reader.ReadDecimal();
+                                addresses[slot] = Convert.ToInt16(reader.ReadInt32());
+                                values[slot] = reader.ReadDecimal();
                                 if (control.GetType() == typeof(RegisterComboBox))
                                 {
                                     // Combo boxes are set immediately. Numeric values are only marked
                                     // with 1 here and applied in a second pass. A selection change can
-                                    // reset ranges and values, as inputTypeChanged2 does, so setting
+                                    // reset ranges and values, as inputTypeChanged does, so setting
                                     // numbers in the same pass could have them overwritten or clamped.
-                                    numArray3[num2] = 0;
-                                    ((RegisterComboBox)control).SelectedIndex = Convert.ToInt32(numArray[num2]);
+                                    controlKinds[slot] = 0;
+                                    ((RegisterComboBox)control).SelectedIndex = Convert.ToInt32(values[slot]);
                                 }
                                 else if (control.GetType() == typeof(RegisterNumericUpDown))
                                 {
-                                    numArray3[num2] = 1;
+                                    controlKinds[slot] = 1;
                                 }
                             }
-                            num2++;
+                            slot++;
                         }
                         // The second pass looks up each numeric control by the address read from the
                         // file, not by the loop address. Setting Value throws if the number is outside
                         // the control's current range.
-                        for (int j = 0; j < 0x22; j++)
+                        for (int j = 0; j < 34; j++)
                         {
-                            if (numArray3[j] == 1)
+                            if (controlKinds[j] == 1)
                             {
-                                ((RegisterNumericUpDown)this.registerControlsWithAddressKey[Convert.ToInt16(numArray2[j])]).Value = numArray[j];
+                                ((RegisterNumericUpDown)this.registerControlsWithAddressKey[addresses[j]]).Value = values[j];
                             }
                         }
                     }

@@ -484,11 +484,11 @@ namespace UST100.DeviceInterface
             bool localReadFlag = configurationWillBeRead;  //bu flag elemanları set edip kapatır
             foreach (DictionaryEntry pairs in registerControlList)
             {
-                Control contrb = (Control)pairs.Value;
+                Control control = (Control)pairs.Value;
                 Register register;
                 try
                 {
-                    RegisterProperties rp = getRegisterProperties(contrb);     //component'lerin tagında register özellikleri  
+                    RegisterProperties rp = getRegisterProperties(control);     //component'lerin tagında register özellikleri  
 
                     register = rp.ConnectedRegister;
                     // Addresses 10 through 43 hold configuration values. They are pushed to their
@@ -497,13 +497,13 @@ namespace UST100.DeviceInterface
                     if (register.Address >= 10 && register.Address <= 43)    //configuration değerleri denetlenmesi
                     {                                                        //bu registerlar sürekli set edilmek istenirse
                         if (localReadFlag)                                   // configuratin okuma kapatılmali
-                            UpdateControl(contrb, register);
+                            UpdateControl(control, register);
                     }
                     else
-                        UpdateControl(contrb, register);                     //diğer registerlar set edilir
+                        UpdateControl(control, register);                     //diğer registerlar set edilir
                 }
                 catch (Exception exc)
-                { Console.WriteLine("Error" + exc.Message + contrb.Name); }        //control üzerindeki register bilgisi okunamady
+                { Console.WriteLine("Error" + exc.Message + control.Name); }        //control üzerindeki register bilgisi okunamady
 
             }
             // Output unit changes are ignored until this is set, so the ranges chosen by the first
@@ -648,19 +648,19 @@ namespace UST100.DeviceInterface
                 {
                     control.DecimalPlaces = 3;
                     int unit = -1;
-                    Label cbIndex = null;
-                    Label cbIndex2 = null;
+                    Label lowUnitLabel = null;
+                    Label highUnitLabel = null;
                     if (reg.Address == 34 || reg.Address == 35)
                     {
                         unit = device.GetRegisterByAddress(33).Value;
-                        cbIndex = O1TBirim1;
-                        cbIndex2 = O1TBirim2;
+                        lowUnitLabel = O1TBirim1;
+                        highUnitLabel = O1TBirim2;
                     }
                     else
                     {
                         unit = device.GetRegisterByAddress(41).Value;
-                        cbIndex = O2TBirim1;
-                        cbIndex2 = O2TBirim2;
+                        lowUnitLabel = O2TBirim1;
+                        highUnitLabel = O2TBirim2;
                     }
 
                     // Output unit 0 means mA with a range of 0 to 22 and a factor of 0.001, so
@@ -671,8 +671,8 @@ namespace UST100.DeviceInterface
                         control.Minimum = new Decimal(0);
                         control.Maximum = new Decimal(22);
                         control.MulCoefficient = new Decimal(1, 0, 0, false, 3);
-                        cbIndex.Text = "mA";
-                        cbIndex2.Text = "mA";
+                        lowUnitLabel.Text = "mA";
+                        highUnitLabel.Text = "mA";
                     }
                     else
                     {
@@ -680,8 +680,8 @@ namespace UST100.DeviceInterface
                         control.Minimum = new Decimal(0);
                         control.Maximum = new Decimal(11);
                         control.MulCoefficient = new Decimal(5, 0, 0, false, 4);
-                        cbIndex.Text = "V";
-                        cbIndex2.Text = "V";
+                        lowUnitLabel.Text = "V";
+                        highUnitLabel.Text = "V";
                     }
                     control.VisibleValue = reg.Value;
                 }
@@ -860,30 +860,30 @@ namespace UST100.DeviceInterface
             if (register.Address == 2 || register.Address == 3)  //input1-2 block
             {
                 int inputType = -1;
-                Label cbIndex = null;
+                Label unitLabel = null;
                 if (register.Address == 2)
                 {
                     inputType = device.GetRegisterByAddress(10).Value;   //input type
-                    cbIndex = previewInput1Unit;
+                    unitLabel = previewInput1Unit;
                 }
                 else if (register.Address == 3)
                 {
                     inputType = device.GetRegisterByAddress(19).Value;   //input type
-                    cbIndex = previewInput2Unit;
+                    unitLabel = previewInput2Unit;
                 }
 
                 // The preview units follow the same rules as the configuration controls: mA at
                 // 0.001, mV at 0.002, and °C or °F with one decimal.
                 if (inputType == 0)
                 {   //input type adc
-                    cbIndex.Text = "mA";
+                    unitLabel.Text = "mA";
                     control.MulCoefficient = new decimal(1, 0, 0, false, 3);
                     control.DecimalPoint = 3;
                 }
                 else
                     if (inputType == 1)
                     {  //input type mv
-                        cbIndex.Text = "mV";
+                        unitLabel.Text = "mV";
                         control.MulCoefficient = new decimal(2, 0, 0, false, 3);
                         control.DecimalPoint = 3;
                     }
@@ -897,13 +897,13 @@ namespace UST100.DeviceInterface
 
                         if (scaleType == 0)
                         {    //celcius scale
-                            cbIndex.Text = "°C";
+                            unitLabel.Text = "°C";
                             control.MulCoefficient = new decimal(1, 0, 0, false, 1);
                             control.DecimalPoint = 1;
                         }
                         else
                         {	//fahrenheit scale
-                            cbIndex.Text = "°F";
+                            unitLabel.Text = "°F";
                             control.MulCoefficient = new decimal(2, 0, 0, false, 1);
                             control.DecimalPoint = 1;
                         }
@@ -915,23 +915,23 @@ namespace UST100.DeviceInterface
                 if (register.Address == 6 || register.Address == 7)  //output1-2 block
                 {
                     int outputType = -1;
-                    Label cbIndex = null;
+                    Label unitLabel = null;
                     if (register.Address == 6)                                          //output 1
                     {
                         outputType = device.GetRegisterByAddress(33).Value; //output type
-                        cbIndex = previewOutput1Unit;
+                        unitLabel = previewOutput1Unit;
                     }
                     else                                                    //output 2
                     {
                         outputType = device.GetRegisterByAddress(41).Value; //output type
-                        cbIndex = previewOutput2Unit;
+                        unitLabel = previewOutput2Unit;
 
                     }
                     // For output types other than 0 and 1, the unit and scaling from the previous
                     // pass are kept.
                     if (outputType == 0)
                     {
-                        cbIndex.Text = "mA";
+                        unitLabel.Text = "mA";
                         control.MulCoefficient = new decimal(1, 0, 0, false, 3);
                         control.DecimalPoint = 3;
 
@@ -939,7 +939,7 @@ namespace UST100.DeviceInterface
                     else
                         if (outputType == 1)
                         {   //V type selected
-                            cbIndex.Text = "V";
+                            unitLabel.Text = "V";
                             control.MulCoefficient = new decimal(5, 0, 0, false, 4);
                             control.DecimalPoint = 3;
                         }
@@ -1000,21 +1000,21 @@ namespace UST100.DeviceInterface
 
             if (regAddress == 10)                   //input type 1 visibility
             {
-                inputTypeChanged2(1, false);
+                inputTypeChanged(1, false);
             }
             else
                 if (regAddress == 19) //input type 2 visibility
                 {
-                    inputTypeChanged2(2, false);
+                    inputTypeChanged(2, false);
                 }
             
                 else if (regAddress == 15)  //input type sensor 1 temperature scale value change
                 {
-                    inputTypeChanged2(1, true);
+                    inputTypeChanged(1, true);
                 }
                 else if (regAddress == 24)  //input tip sensor 2 temperature scale value change
                 {
-                    inputTypeChanged2(2, true);
+                    inputTypeChanged(2, true);
                 }
                 else if (regAddress == 16)   //sensor type changed input 1 visibility
                 {

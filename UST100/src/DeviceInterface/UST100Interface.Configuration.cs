@@ -7,7 +7,6 @@ namespace UST100.DeviceInterface
     using System.Threading;
     using System.Windows.Forms;
     using DevLib;
-    using WindowsApplication1.DeviceInterface.UserFiles;
     using UST100.DeviceInterface.RegisterControls;
     using UST100.DeviceInterface.UserFiles;
     using UST100.Utilities;

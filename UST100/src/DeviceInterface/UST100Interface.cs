@@ -7,7 +7,6 @@ using DevLib;
 using UST100.DeviceInterface.RegisterControls;
 using UST100.DeviceInterface.UserFiles;
 using UST100.Communication;
-using WindowsApplication1.DeviceInterface.UserFiles;
 using UST100.Utilities;
 
 namespace UST100.DeviceInterface

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using UST100.DeviceInterface.RegisterControls;
 
-namespace WindowsApplication1.DeviceInterface.UserFiles
+namespace UST100.DeviceInterface.UserFiles
 {
     /// <summary>
     /// Calibration button tied to the text box of the register it calibrates; ButtonType 1 is an

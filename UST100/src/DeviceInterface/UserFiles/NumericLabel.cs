@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace WindowsApplication1.DeviceInterface.UserFiles
+namespace UST100.DeviceInterface.UserFiles
 {
     /// <summary>
     /// Label that shows a whole number.

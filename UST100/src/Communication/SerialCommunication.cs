@@ -63,11 +63,11 @@ namespace UST100.Communication
 			IntPtr port;
 			port = NativeMethods.CreateFile(
 				s,
-				(uint) NativeMethods.GENERIC_READ | (uint) NativeMethods.GENERIC_WRITE,
-				(uint) 0,
+				NativeMethods.GENERIC_READ | NativeMethods.GENERIC_WRITE,
+				0,
 				IntPtr.Zero,
 				NativeMethods.OPEN_EXISTING,
-				(uint) 0x40000000,
+				0x40000000,
 				IntPtr.Zero);
 
 			// Access denied means the port exists but is held open elsewhere; only other failures
@@ -81,11 +81,11 @@ namespace UST100.Communication
 
 				port = NativeMethods.CreateFile(
 					AltName( s ),
-					(uint) NativeMethods.GENERIC_READ | (uint) NativeMethods.GENERIC_WRITE,
-					(uint) 0,
+					NativeMethods.GENERIC_READ | NativeMethods.GENERIC_WRITE,
+					0,
 					IntPtr.Zero,
 					NativeMethods.OPEN_EXISTING,
-					(uint) 0x40000000,
+					0x40000000,
 					IntPtr.Zero);
 
 				if (port == (IntPtr) NativeMethods.INVALID_HANDLE_VALUE)
@@ -111,20 +111,20 @@ namespace UST100.Communication
             NativeMethods.COMMTIMEOUTS timeouts = new NativeMethods.COMMTIMEOUTS();
             SerialConnectionSettings settings = commSettings;
             string portName = settings.PortName;
-            Int16 lxx;
+            Int16 portNumber;
             // Takes the number after "COM"; a name without "COM" makes the index throw
             // IndexOutOfRangeException, and a non-numeric suffix throws FormatException.
-            lxx = System.Convert.ToInt16(portName.Split(new string[] {"COM"},StringSplitOptions.None)[1]);
+            portNumber = System.Convert.ToInt16(portName.Split(new string[] {"COM"},StringSplitOptions.None)[1]);
             // Ports above COM9 open only through the "\\.\" prefix, e.g. "COM12" becomes
             // "\\.\COM12".
-            if (lxx > 9)
+            if (portNumber > 9)
             {
                 portName = @"\\.\" + portName;
             }
 
             hPort = NativeMethods.CreateFile(portName, 
-                                   (uint)NativeMethods.GENERIC_READ | (uint)NativeMethods.GENERIC_WRITE,
-                                   (uint)0,
+                                   NativeMethods.GENERIC_READ | NativeMethods.GENERIC_WRITE,
+                                   0,
                                    IntPtr.Zero,
                                    NativeMethods.OPEN_EXISTING,
                                    0,

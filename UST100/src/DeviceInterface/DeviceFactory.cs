@@ -17,11 +17,11 @@ namespace UST100.DeviceInterface
         #region Constructors
         public DeviceFactory()
         {
-            detectSupportedDevicesFromBinaryFile();
+            detectSupportedDevicesFromFiles();
         }
         #endregion
 
-        private void detectSupportedDevicesFromBinaryFile()
+        private void detectSupportedDevicesFromFiles()
         {
             FileReader fileReader = new FileReader();
             string[] supportedDeviceFileNames = fileReader.GetDeviceFileNames();

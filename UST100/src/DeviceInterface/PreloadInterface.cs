@@ -256,23 +256,23 @@ namespace UST100.DeviceInterface
                 string str = ModbusSerialBase.AvailablePorts[i];
                 // Takes the number after "COM", e.g. "COM12" gives 12; a name without "COM" throws
                 // here.
-                Int32 num = Convert.ToInt16(str.Split(new string[] { "COM" }, StringSplitOptions.None)[1]);
-                if (num > max)
+                Int32 portNumber = Convert.ToInt16(str.Split(new string[] { "COM" }, StringSplitOptions.None)[1]);
+                if (portNumber > max)
                 {
-                    max = num;
+                    max = portNumber;
                 }
                 if (OrdelPortuMu(totalDevices, ModbusSerialBase.AvailablePorts[i]))
                 {
-                    if (num > maxIn)
+                    if (portNumber > maxIn)
                     {
-                        maxIn = num;
+                        maxIn = portNumber;
                         maxInPort = ModbusSerialBase.AvailablePorts[i];
                     }
                     // Every port in totalDevices was added to crossSerialTable together with its
                     // serial, so this lookup finds a value.
-                    string yy = crossSerialTable[ModbusSerialBase.AvailablePorts[i]].ToString();
+                    string serial = crossSerialTable[ModbusSerialBase.AvailablePorts[i]].ToString();
                     AddNewPortName(
-                         ModbusSerialBase.AvailablePorts[i] + " ( CA02   " + yy + " ) "
+                         ModbusSerialBase.AvailablePorts[i] + " ( CA02   " + serial + " ) "
                          , 0);
                 }
                 else
@@ -334,23 +334,23 @@ namespace UST100.DeviceInterface
             string[] subTree = rk.GetSubKeyNames();
             for (int i = 0; i < allowedFtdiDevicesUsb.Count; i++)
             {
-                foreach (string yy in subTree)
+                foreach (string subKeyName in subTree)
                 {
-                    string[] values = yy.Split(new char[] { '+' });
+                    string[] values = subKeyName.Split(new char[] { '+' });
                     // Takes the part after the last '+' and drops its final character, to compare
                     // with the serials above.
-                    string broken = values[values.Length - 1].Remove(values[values.Length - 1].Length - 1);
-                    if (allowedFtdiDevicesUsb[i] == broken)
+                    string chipSerial = values[values.Length - 1].Remove(values[values.Length - 1].Length - 1);
+                    if (allowedFtdiDevicesUsb[i] == chipSerial)
                     {
-                        RegistryKey Device = rk.OpenSubKey(yy + "\\0000\\Device Parameters");
+                        RegistryKey Device = rk.OpenSubKey(subKeyName + "\\0000\\Device Parameters");
                         if (Device != null)
                         {
                             string portName = (string)Device.GetValue("PortName");
                             Device.Close();
                             // deviceSerialNumberTable maps serial to port and crossSerialTable
                             // maps port to serial; a repeated serial or port throws.
-                            deviceSerialNumberTable.Add(broken, portName);
-                            crossSerialTable.Add(portName, broken);
+                            deviceSerialNumberTable.Add(chipSerial, portName);
+                            crossSerialTable.Add(portName, chipSerial);
                         }
                     }
                 }

@@ -7,10 +7,9 @@ namespace UST100.Settings
     public static class ProgramProperties
     {
         /// <summary>
-        /// Reads its own property while the field is still null, so the port name starts as null
-        /// until it is set.
+        /// The port name starts as null until it is set.
         /// </summary>
-        private static string commPort = CommPort;
+        private static string commPort;
         private static int baudRate = 38400;
         /// <summary>
         /// OpenProtocol maps 0 to none, 1 to odd and 2 to even; it does not map other values.

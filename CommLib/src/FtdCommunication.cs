@@ -13,7 +13,7 @@ namespace CommLib
 		private bool disposed=false;
 		public SerialConnectionSettings commSettings;
 
-		private FTDI porr = new FTDI();
+		private FTDI port = new FTDI();
 
 		public void Dispose()
 		{
@@ -32,7 +32,7 @@ namespace CommLib
 				if(disposing) 
 				{
 					commSettings=null;
-					porr= null;
+					port= null;
 				}
 				disposed = true;
 			}
@@ -52,21 +52,21 @@ namespace CommLib
 		{
 			try
 			{
-				porr = new FTDI();
-				FTDI.FT_STATUS ftStatus = porr.OpenBySerialNumber(commSettings.DeviceSerialNumber);
-				ftStatus |= porr.SetDataCharacteristics(8, 2, 2); 
+				port = new FTDI();
+				FTDI.FT_STATUS ftStatus = port.OpenBySerialNumber(commSettings.DeviceSerialNumber);
+				ftStatus |= port.SetDataCharacteristics(8, 2, 2); 
 				//8 bit We recommend using BITS_8 for new designs.
 				//2 Stop Bit
-				ftStatus |= porr.SetBaudRate(38400);
+				ftStatus |= port.SetBaudRate(38400);
 				// FTD2XX_NET takes the read timeout first and the write timeout second, both in
 				// milliseconds.
-				ftStatus |= porr.SetTimeouts(400,150);
-				ftStatus |= porr.SetLatency(64);
+				ftStatus |= port.SetTimeouts(400,150);
+				ftStatus |= port.SetLatency(64);
 				if(ftStatus!=FTDI.FT_STATUS.FT_OK)
 				{
 					// A device that opened but could not be set up is closed again, so PortOpen
 					// reads false.
-					porr.Close();
+					port.Close();
 					throw(new SerialCommunicationException("Port Açma Hatası"));
 				}
 				Console.WriteLine(ftStatus);
@@ -87,17 +87,17 @@ namespace CommLib
 			{
 				try
 				{
-					FTDI.FT_STATUS ftStatus = porr.OpenBySerialNumber(commSettings.DeviceSerialNumber);
-					if(porr == null)
+					FTDI.FT_STATUS ftStatus = port.OpenBySerialNumber(commSettings.DeviceSerialNumber);
+					if(port == null)
 					{
 						return false;
 					}
 					if ( ftStatus== FTDI.FT_STATUS.FT_OK )
 					{
-						porr.Close();
+						port.Close();
 						return true;
 					}
-					porr.Close();
+					port.Close();
 					return false;
 				}
 				catch(Exception er)
@@ -129,7 +129,7 @@ namespace CommLib
 
 		public  void Close()
 		{
-			FTDI.FT_STATUS ftStatus = porr.Close();
+			FTDI.FT_STATUS ftStatus = port.Close();
 			if ( ftStatus!= FTDI.FT_STATUS.FT_OK )
 			{
 				throw(new Exception("Port Close Error"));
@@ -138,7 +138,7 @@ namespace CommLib
 		public  void Send(byte[] giden)
 		{	
 			uint numberOfBytes=0;
-			FTDI.FT_STATUS ftStatus = porr.Write(giden, giden.Length, ref numberOfBytes);
+			FTDI.FT_STATUS ftStatus = port.Write(giden, giden.Length, ref numberOfBytes);
 			if ( ftStatus!= FTDI.FT_STATUS.FT_OK )
 			{
 				throw(new Exception("Port Write Error"));
@@ -152,7 +152,7 @@ namespace CommLib
 		{
 			UInt32 numberOfBytes=0;
 			byte [] incomingData = new byte[numOfBytes];
-			FTDI.FT_STATUS ftStatus = porr.Read(incomingData, (uint)incomingData.Length, ref numberOfBytes);
+			FTDI.FT_STATUS ftStatus = port.Read(incomingData, (uint)incomingData.Length, ref numberOfBytes);
 			if ( ftStatus!= FTDI.FT_STATUS.FT_OK )
 			{
 				throw(new Exception(ftStatus.ToString()));
@@ -174,7 +174,7 @@ namespace CommLib
 		{
 			get
 			{
-				return(porr.IsOpen);
+				return(port.IsOpen);
 			}
 		}
 	}
